@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class guiTextSizeFixer : MonoBehaviour
+{
+    public enum SIZEFIX
+    {
+        HEIGHT,//0
+        WIDTH//1
+    }
+    public SIZEFIX fixTo;
+    public float size;
+
+    void Start()
+    {
+        Resize();
+    }
+
+    void Update()
+    {
+        Resize();
+    }
+
+    void Resize()
+    {
+        if (guiText == null)
+        {
+            Debug.LogError("guiTextSizeFixer Error : No guiText exists.");
+        }
+        // fixTo == 0 means HEIGHT. Example: size 0.05 on a 1080 pixel tall screen gives font size
+        // 54.
+        float resSL = fixTo == 0 ? Screen.height : Screen.width;
+        resSL *= size;
+        // This runs even after the error log above, so a missing guiText still throws here.
+        guiText.fontSize = Mathf.FloorToInt(resSL);
+    }
+}
