@@ -1,0 +1,243 @@
+// Stand-in for the Unity engine's parts and assets that the scripts use: Camera, Light, AudioSource,
+// Renderer, Material, colliders, CharacterController, TextMesh, Animator, Animation, ParticleSystem,
+// GUIText/GUITexture, TextAsset, AudioClip, Texture, WWW and the attributes. Nothing is drawn or
+// heard: a played sound, like the other outputs, is one printed line.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
+	[AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
+	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
+
+	public class UnityException : Exception { public UnityException(string message) : base(message) { } }
+
+	// Android's Java classes: not reached on a desktop platform.
+	public class AndroidJavaClass
+	{
+		public AndroidJavaClass(string className) { throw new UnityException("no Java on this platform"); }
+		public T GetStatic<T>(string fieldName) { return default(T); }
+	}
+
+	public class TextAsset : Object
+	{
+		readonly string content;
+		public TextAsset(string text) { content = text; }
+		public string text { get { return content; } }
+		public byte[] bytes { get { return Encoding.UTF8.GetBytes(content); } }
+	}
+
+	public class AudioClip : Object { public float length = 1f; }
+
+	public class Texture : Object { public int width, height; }
+	public class Texture2D : Texture
+	{
+		public Texture2D() { }
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+	}
+
+	public class Material : Object
+	{
+		public Color color = Color.white;
+		public Texture mainTexture;
+		public Vector2 mainTextureOffset;
+		public Vector2 mainTextureScale = new Vector2(1, 1);
+		public bool HasProperty(string property) { return property == "_Color" || property == "_MainTex"; }
+	}
+
+	public class Camera : Behaviour
+	{
+		public float fieldOfView = 60, depth, orthographicSize = 1;
+		public int cullingMask = -1;
+		public Color backgroundColor;
+		public static Camera main
+		{
+			get
+			{
+				foreach (GameObject g in Engine.objects.ToArray())
+					if (g.CompareTag("MainCamera") && g.activeInHierarchy) { var c = g.GetComponent<Camera>(); if (c != null && c.enabled) return c; }
+				return null;
+			}
+		}
+		public Ray ScreenPointToRay(Vector3 position) { return new Ray(transform.position, transform.forward); }
+		public Vector3 ScreenToWorldPoint(Vector3 position) { return transform.position + transform.forward * position.z; }
+		public Vector3 WorldToScreenPoint(Vector3 position) { return new Vector3(Screen.width / 2f, Screen.height / 2f, Vector3.Distance(position, transform.position)); }
+	}
+
+	public class Light : Behaviour
+	{
+		public float intensity = 1, range = 10;
+		public Color color = Color.white;
+	}
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public bool mute, loop, playOnAwake;
+		public float volume = 1, pitch = 1;
+		bool playing;
+		float startedAt;
+		public bool isPlaying { get { return playing && (loop || Time.time - startedAt < (clip == null ? 0 : clip.length)); } }
+		public void Play()
+		{
+			playing = true; startedAt = Time.time;
+			if (!mute) Engine.Print("[sound] " + (clip == null ? "(no clip)" : clip.name) + " on " + name);
+		}
+		public void Play(ulong delay) { Play(); }
+		public void Stop() { playing = false; }
+		public void Pause() { playing = false; }
+		public void PlayOneShot(AudioClip c) { if (!mute) Engine.Print("[sound] " + (c == null ? "(no clip)" : c.name) + " on " + name); }
+		public void PlayOneShot(AudioClip c, float volumeScale) { PlayOneShot(c); }
+		public static void PlayClipAtPoint(AudioClip c, Vector3 position) { Engine.Print("[sound] " + (c == null ? "(no clip)" : c.name) + " at " + position); }
+	}
+
+	public class Renderer : Component
+	{
+		public bool enabled = true;
+		Material mat;
+		public Material material { get { return mat ?? (mat = new Material { name = name }); } set { mat = value; } }
+		public Material sharedMaterial { get { return material; } set { material = value; } }
+		internal override void ResetClone() { if (mat != null) mat = (Material)mat.CloneShallow(); }
+	}
+
+	public class MeshRenderer : Renderer { }
+
+	public class Collider : Component
+	{
+		public bool enabled = true, isTrigger;
+		// How near (plain distance) the player's CharacterController must come to enter this trigger.
+		internal virtual float reach { get { return 1f; } }
+	}
+
+	public class BoxCollider : Collider { public Vector3 center, size = Vector3.one; }
+	public class SphereCollider : Collider
+	{
+		public Vector3 center; public float radius = 0.5f;
+		internal override float reach { get { return radius + 0.5f; } }
+	}
+	public class CapsuleCollider : Collider
+	{
+		public Vector3 center; public float radius = 0.5f, height = 2; public int direction = 1;
+		internal override float reach { get { return radius + 0.5f; } }
+	}
+
+	[Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
+
+	// Moves its transform; a trigger collider that it comes within reach of gets OnTriggerEnter.
+	public class CharacterController : Collider
+	{
+		public Vector3 center; public float radius = 0.5f, height = 2, slopeLimit = 45, stepOffset = 0.3f;
+		public bool isGrounded { get { return true; } }
+		public Vector3 velocity;
+		readonly HashSet<Collider> inside = new HashSet<Collider>();
+
+		public CollisionFlags Move(Vector3 motion)
+		{
+			transform.position += motion;
+			velocity = motion / Time.deltaTime;
+			foreach (GameObject g in Engine.objects.ToArray())
+			{
+				if (g == gameObject || !g.activeInHierarchy) continue;
+				foreach (Component c in g.components.ToArray())
+				{
+					var trigger = c as Collider;
+					if (trigger == null || !trigger.isTrigger || !trigger.enabled || trigger.destroyed) continue;
+					bool near = Vector3.Distance(transform.position, g.transform.position) <= trigger.reach;
+					if (near && inside.Add(trigger)) g.SendMessage("OnTriggerEnter", this, SendMessageOptions.DontRequireReceiver);
+					else if (!near) inside.Remove(trigger);
+				}
+			}
+			return CollisionFlags.Below;
+		}
+		public bool SimpleMove(Vector3 speed) { Move(speed * Time.deltaTime); return true; }
+	}
+
+	public class Rigidbody : Component { public bool isKinematic, useGravity = true; public Vector3 velocity; }
+
+	public class TextMesh : Component
+	{
+		string content = "";
+		public string text { get { return content; } set { content = value; Engine.Print("[text] " + name + ": " + value); } }
+		public Color color = Color.white;
+		public int fontSize;
+		public float characterSize = 1;
+	}
+
+	public struct AnimatorStateInfo
+	{
+		internal string stateName;
+		public float normalizedTime, length;
+		public bool IsName(string name) { return stateName == name; }
+	}
+
+	// No animation clips: a state that is asked to start has finished at once.
+	public class Animator : Behaviour
+	{
+		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+		string state = "";
+		public float speed = 1;
+		public void SetBool(string name, bool value) { parameters[name] = value; }
+		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
+		public void SetTrigger(string name) { parameters[name] = true; }
+		public void SetInteger(string name, int value) { parameters[name] = value; }
+		public void SetFloat(string name, float value) { parameters[name] = value; }
+		public void Play(string stateName) { state = stateName; }
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { stateName = state, normalizedTime = 1, length = 1 }; }
+	}
+
+	public class Animation : Behaviour
+	{
+		bool playing;
+		public bool isPlaying { get { return playing; } }
+		public bool Play() { playing = true; Engine.Print("[animation] " + name); return true; }
+		public bool Play(string clip) { playing = true; Engine.Print("[animation] " + name + " " + clip); return true; }
+		public void Stop() { playing = false; }
+		public bool IsPlaying(string clip) { return playing; }
+	}
+
+	public class ParticleSystem : Component
+	{
+		public float duration = 1;
+		public bool loop, isPlaying;
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+	}
+
+	public class GUIElement : Behaviour { }
+	public class GUIText : GUIElement { public string text = ""; public int fontSize; public Color color = Color.white; }
+	public class GUITexture : GUIElement { public Texture texture = new Texture(); public Rect pixelInset; public Color color = Color.white; }
+
+	public static class GUILayout
+	{
+		public static void Label(string text) { }
+	}
+
+	// The web: an http URL is answered from the file www/<host>/<path> beside the program (the query
+	// is dropped); a missing file gives the error "404 Not Found". Nothing goes to the network.
+	public class WWW : IDisposable
+	{
+		public readonly string url;
+		readonly byte[] data;
+		public string error { get; private set; }
+		public bool isDone { get { return true; } }
+		public float progress { get { return 1; } }
+
+		public WWW(string url)
+		{
+			this.url = url;
+			var uri = new Uri(url);
+			string file = Path.Combine(AppContext.BaseDirectory, "www", uri.Host, uri.AbsolutePath.TrimStart('/'));
+			if (File.Exists(file)) data = File.ReadAllBytes(file);
+			else error = "404 Not Found";
+			Engine.Print("[web] " + url + (error == null ? "" : " -> " + error));
+		}
+
+		public string text { get { return data == null ? "" : Encoding.UTF8.GetString(data); } }
+		public byte[] bytes { get { return data ?? new byte[0]; } }
+		public Texture2D texture { get { return new Texture2D(); } }
+		public void Dispose() { }
+	}
+}
