@@ -16,8 +16,6 @@ namespace UnityEngine
 {
 	internal static class SceneLoader
 	{
-		static readonly Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies();
-
 		internal static GameObject BlankTemplate(string name)
 		{
 			bool was = Engine.buildingTemplate;
@@ -143,7 +141,10 @@ namespace UnityEngine
 				else
 				{
 					GameObject g;
-					if (!byPath.TryGetValue(s.Substring(1), out g)) throw new Exception("no object " + s + " in the description");
+					string path = s.Substring(1);
+					if (!byPath.TryGetValue(path, out g))
+						foreach (var p in byPath) if (p.Key.EndsWith("/" + path)) { g = p.Value; break; }
+					if (g == null) throw new Exception("no object " + s + " in the description");
 					o = g;
 				}
 				if (typeof(Component).IsAssignableFrom(t)) return ((GameObject)o).GetComponent(t);
@@ -172,6 +173,8 @@ namespace UnityEngine
 				t = a.GetType(name) ?? a.GetType("UnityEngine." + name);
 				if (t != null) break;
 			}
+			// The game's scripts are the assembly Game (the engine's Assembly-CSharp).
+			if (t == null) t = Assembly.Load("Game").GetType(name);
 			if (t == null) throw new Exception("no type " + name);
 			return types[name] = t;
 		}
