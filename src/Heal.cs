@@ -17,7 +17,7 @@ public class Heal : MonoBehaviour {
 	public void Setup(int id){
 		userData = UserData.instance;
 		itemData = HealItemData.MasterByID(id);
-		transform.position = new Vector3(itemData.x,itemData.y,itemData.z);
+		transform.position = new Vector3((float)itemData.x,(float)itemData.y,(float)itemData.z);
 	}
 
 	void Update () {

@@ -25,11 +25,11 @@ public class InRoomGhost : ScriptableObject {
         GameObject modelObj = (GameObject)GameObject.Instantiate(model);
         modelObj.name = ghostData.prefabId1;
         modelObj.transform.parent = ghostObj.transform;
-        modelObj.transform.localPosition = new Vector3(0, ghostData.exowaterOffset, 0);
+        modelObj.transform.localPosition = new Vector3(0, (float)ghostData.exowaterOffset, 0);
 
         if(newGhost){
-          ghostObj.transform.position = new Vector3(ghostData.px, ghostData.py - ghostData.exowaterOffset, ghostData.pz);
-          ghostObj.transform.eulerAngles = new Vector3(ghostData.rx, ghostData.ry, ghostData.rz);
+          ghostObj.transform.position = new Vector3((float)ghostData.px, (float)(ghostData.py - ghostData.exowaterOffset), (float)ghostData.pz);
+          ghostObj.transform.eulerAngles = new Vector3((float)ghostData.rx, (float)ghostData.ry, (float)ghostData.rz);
           if (ghostData.id == 2) {
 				posNo = 2;
           }
@@ -74,14 +74,14 @@ public class InRoomGhost : ScriptableObject {
           Debug.Log("########################### Ghost offsety:" + ghostData.offsetPy);
           // The appear spot plus the ghost's own offsets: offsetPy added, offsetPz subtracted,
           // exowaterOffset undone.
-          ghostObj.transform.position = new Vector3(ghostAppearData.px, ghostAppearData.py + ghostData.offsetPy-ghostData.exowaterOffset, ghostAppearData.pz - ghostData.offsetPz);
-          ghostObj.transform.eulerAngles = new Vector3(ghostAppearData.rx, ghostAppearData.ry, ghostAppearData.rz);
+          ghostObj.transform.position = new Vector3((float)ghostAppearData.px, (float)(ghostAppearData.py + ghostData.offsetPy-ghostData.exowaterOffset), (float)(ghostAppearData.pz - ghostData.offsetPz));
+          ghostObj.transform.eulerAngles = new Vector3((float)ghostAppearData.rx, (float)ghostAppearData.ry, (float)ghostAppearData.rz);
         }
 
 		CapsuleCollider cap = ghostObj.GetComponent<CapsuleCollider>();
-		cap.center = new Vector3(ghostData.collCenterX, ghostData.collCenterY+ghostData.exowaterOffset, ghostData.collCenterZ);
-		cap.radius = ghostData.collRadius;
-		cap.height = ghostData.collHeight;
+		cap.center = new Vector3((float)ghostData.collCenterX, (float)(ghostData.collCenterY+ghostData.exowaterOffset), (float)ghostData.collCenterZ);
+		cap.radius = (float)ghostData.collRadius;
+		cap.height = (float)ghostData.collHeight;
 
         Ghost ghost = ghostObj.GetComponent<Ghost>();
 		ghost.posNo = posNo;

@@ -798,8 +798,8 @@ public class Main : MonoBehaviour
 		{
 				Debug.Log ("******************Ghost Comming1****************");
 				string erm = string.Empty;
-				foreach (int id in userData.data.debutGhostIds) {
-						erm += id.ToString () + ",";
+				foreach (int debutGhostId in userData.data.debutGhostIds) {
+						erm += debutGhostId.ToString () + ",";
 				}
 				Debug.Log ("debutGhostIds:" + erm);
 				
