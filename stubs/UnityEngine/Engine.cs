@@ -48,6 +48,11 @@ namespace UnityEngine
 			PlayerPrefs.loadedFrom = null;
 			Application.loadedLevelName = null;
 			UICamera.ResetStatics();
+			// The store's state: its assets, the test's grants and the scripts' subscriptions.
+			Soomla.Store.SoomlaStore.Assets = null;
+			Soomla.Store.StoreInventory.balances.Clear();
+			foreach (FieldInfo f in typeof(Soomla.Store.StoreEvents).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+				if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
 		}
 
 		public static void LoadScene(string name)

@@ -1,0 +1,28 @@
+// Stand-in for the phone's native dialog plug-in: prints the dialog's title, message and
+// button(s) and answers OK at once.
+using System;
+using UnityEngine;
+
+public class DialogManager {
+  public static readonly DialogManager Instance = new DialogManager();
+
+  private string decideLabel = "OK";
+  private string cancelLabel = "Cancel";
+  private string closeLabel = "OK";
+
+  public void SetLabel(string decide, string cancel, string close) {
+    decideLabel = decide;
+    cancelLabel = cancel;
+    closeLabel = close;
+  }
+
+  public void ShowSubmitDialog(string title, string message, Action<bool> callback) {
+    Debug.Log("[dialog] " + title + ": " + message + " [" + closeLabel + "] -> " + closeLabel);
+    callback?.Invoke(true);
+  }
+
+  public void ShowSelectDialog(string title, string message, Action<bool> callback) {
+    Debug.Log("[dialog] " + title + ": " + message + " [" + decideLabel + " / " + cancelLabel + "] -> " + decideLabel);
+    callback?.Invoke(true);
+  }
+}
