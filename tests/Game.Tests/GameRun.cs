@@ -2,6 +2,7 @@
 // a fresh start and a reset engine; then it loads the Main scene and steps frames without waiting.
 // Nothing here asserts: tests check Engine.Errors and the rest themselves.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Reflection.Emit;
@@ -54,6 +55,18 @@ public abstract class GameRun : IDisposable
 	{
 		change(UserData.instance.data);
 		UserData.Save();
+	}
+
+	/// <summary>Writes a free-play save (the story done, life 3, sound on), with the test's own change.</summary>
+	protected void FreePlay(Action<SaveData> change = null)
+	{
+		Save(d =>
+		{
+			d.tutoProgress = 999; d.ghostCount = new int[35]; d.debutGhostIds = new List<int>(); d.firstMovieIds = new List<int>();
+			d.maxSakuraLife = d.sakuraLife = 3; d.sakuraAttack = 2; d.BGMOn = d.SEOn = d.VIBEOn = true;
+			d.nextGhostCommingTime = TimeHelper.TickSec() + 3600; d.deadRoomInNewGhostId = -1;
+			if (change != null) change(d);
+		});
 	}
 
 	/// <summary>The save file as the game would read it now (null when there is none).</summary>

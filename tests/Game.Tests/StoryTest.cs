@@ -1,0 +1,44 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// J2: the story's lines, one after another as the player reads them.
+public class StoryTest : GameRun
+{
+	// Reads the shown line: a first tap completes it, a second one (after it has ended) goes on.
+	void Read()
+	{
+		Engine.Send("MessageArea", "onClick", null);
+		Run(0.3f);
+		Engine.Send("MessageArea", "onClick", null);
+		Run(0.3f);
+	}
+
+	[Fact]
+	public void ReadingALineBringsTheNextAndSavesTheProgress()
+	{
+		Start();
+		Run(1);
+		Assert.Contains("[label] MessageLabel: msg 1", Engine.Output);
+		Read();
+		Run(1);
+		Assert.Contains("[label] MessageLabel: msg 2", Engine.Output);
+		Assert.True(UserData.instance.data.tutoProgress > 1);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void TheEndingLoadsTheTitleScene()
+	{
+		FreePlay(d => d.tutoProgress = 501);
+		Start();
+		for (int i = 0; i < 200 && Application.loadedLevelName == "Main"; i++)
+		{
+			Run(1);
+			if (GameObject.Find("MessageArea") != null) Read();
+		}
+		Assert.Equal("title", Application.loadedLevelName);
+		Assert.Contains(36, UserData.instance.data.debutGhostIds);
+		Assert.Empty(Engine.Errors);
+	}
+}
