@@ -20,7 +20,7 @@ public class AppStringHelper : ScriptableObject {
     // Set before loading, so a load that finds nothing is never retried.
     _init = true;
 
-    load();
+    for (IEnumerator loading = load(); loading.MoveNext(); ) { }
   }
 
   public static IEnumerator load()

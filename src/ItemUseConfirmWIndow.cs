@@ -297,6 +297,16 @@ public class ItemUseConfirmWindow : MonoBehaviour {
 				ofudaRange = 8;
 				}
 			int ofudaId = Random.Range(1, ofudaRange + 1);
+			// The charm works for 600 seconds, until Main.Update's expiry. Ids 2, 5 and 6 act on the
+			// ghosts that come meanwhile (Ghost.ofudaEffect); 1 brings ghosts every 5 seconds, 3 and
+			// 7 give double and triple flames, 4 and 8 bring 6 and 12 charm goods (Main.mayokeGoods).
+			Main.ofudaId = ofudaId;
+			Main.ofudaEndTime = TimeHelper.TickSec() + 600;
+			if (ofudaId == 1) { Main.ghostCommingInterval = 5; }
+			if (ofudaId == 3) { Main.fireNumFactor = 2; }
+			if (ofudaId == 7) { Main.fireNumFactor = 3; }
+			if (ofudaId == 4) { Main.mayokeCount += 6; }
+			if (ofudaId == 8) { Main.mayokeCount += 12; }
 			itemWindow.SetActive(false);
 	        backPanel.SetActive(false);
 	        mc.cannottext = true;
@@ -306,7 +316,7 @@ public class ItemUseConfirmWindow : MonoBehaviour {
 
 		Debug.Log(" OFUDA reviewedstart");
 
-	        // Only the reviewedOfuda path shows a message and closes the window here.
+	        // The reviewedOfuda path shows message 216 instead of 196.
 	        if (reviewedStartOfuda) {
 	            readedFlg = false;
 				messageData = MessageData.MasterByID(216);
@@ -323,6 +333,14 @@ public class ItemUseConfirmWindow : MonoBehaviour {
 
 	            yield break;
 	        }
+	        readedFlg = false;
+			mc.show(messageData.text, messageData.speeker);
+		    while (!readedFlg) {
+		        yield return null;
+		    }
+		    readedFlg = false;
+			Main.roomActionFlg = true;
+			Destroy(gameObject);
 		}
 
 	    public void onReaded() {

@@ -39,8 +39,10 @@ public class OnClickAds : MonoBehaviour {
       return;      
     }
 
-    // On Japanese devices this return comes before the timer change, so the tap does not alter it.
+    // On Japanese devices no ad was loaded, so the tap only shortens the timer.
     if(Application.systemLanguage == SystemLanguage.Japanese){
+      userData.data.nextGhostCommingTime -= 10L;
+      Main.AdsFlg = false;
       return;
     }
     

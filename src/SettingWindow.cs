@@ -59,6 +59,7 @@ public class SettingWindow : DialogWindow {
 	}
 
 	public void close() {
+		window.SetActive(false);
 	}
 
 	public void onBGMClick() {
@@ -83,6 +84,9 @@ public class SettingWindow : DialogWindow {
 		show ();
 	}
 	public void onReviewClick() {
+		Application.OpenURL(AppStringHelper.ReviewURL);
+		UserData.instance.data.appReview = true;
+		UserData.Save();
 	}
 	public void onTutoStartClick() {
         if (userData==null) {

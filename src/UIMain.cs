@@ -3489,10 +3489,10 @@ public class UIMain : MonoBehaviour
 				script.fireX -= UnityEngine.Random.Range(100,200);
 			}
 			if(script.fireY < -240) {
-				script.fireX += UnityEngine.Random.Range(80,150);
+				script.fireY += UnityEngine.Random.Range(80,150);
 			}
 			if(script.fireY > 24) {
-				script.fireX -= UnityEngine.Random.Range(80,150);
+				script.fireY -= UnityEngine.Random.Range(80,150);
 			}
 		}
 

@@ -1,5 +1,6 @@
 // Stand-in for the Soomla store plug-in: a billing service that answers unpaid. A purchase is
 // started then cancelled, a restore finds nothing; only StoreInventory.GiveItem grants an item.
+// As on the phone, the store's events come later (next frame), after the call has returned.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -11,14 +12,16 @@ namespace Soomla.Store {
     public static void Initialize(IStoreAssets storeAssets) {
       Assets = storeAssets;
       Debug.Log("[store] initialized");
-      StoreEvents.SoomlaStoreInitialized();
+      Engine.Later(StoreEvents.SoomlaStoreInitialized);
     }
 
     public static void RestoreTransactions() {
       Debug.Log("[store] restore started");
-      StoreEvents.RestoreTransactionsStarted();
-      Debug.Log("[store] restore finished: nothing owned");
-      StoreEvents.RestoreTransactionsFinished(true);
+      Engine.Later(() => {
+        StoreEvents.RestoreTransactionsStarted();
+        Debug.Log("[store] restore finished: nothing owned");
+        StoreEvents.RestoreTransactionsFinished(true);
+      });
     }
 
     // The purchasable item with this id among the kept assets, or null.
@@ -53,13 +56,15 @@ namespace Soomla.Store {
       var pvi = SoomlaStore.Find(itemId);
       if (pvi == null) {
         Debug.Log("[store] purchase failed, unknown item: " + itemId);
-        StoreEvents.UnexpectedErrorInStore("unknown item: " + itemId);
+        Engine.Later(() => StoreEvents.UnexpectedErrorInStore("unknown item: " + itemId));
         return;
       }
       Debug.Log("[store] purchase started: " + itemId);
-      StoreEvents.MarketPurchaseStarted(pvi);
-      Debug.Log("[store] purchase cancelled: " + itemId);
-      StoreEvents.MarketPurchaseCancelled(pvi);
+      Engine.Later(() => {
+        StoreEvents.MarketPurchaseStarted(pvi);
+        Debug.Log("[store] purchase cancelled: " + itemId);
+        StoreEvents.MarketPurchaseCancelled(pvi);
+      });
     }
 
     // The only way anything is owned: a test's own grant (a negative amount takes it back).

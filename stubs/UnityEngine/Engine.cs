@@ -15,6 +15,7 @@ namespace UnityEngine
 		internal static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		static List<Coroutine> coroutines = new List<Coroutine>();
 		static List<KeyValuePair<Object, float>> pendingDestroy = new List<KeyValuePair<Object, float>>();
+		static List<Action> later = new List<Action>();
 		internal static bool buildingTemplate, loading;
 		internal static string pendingLevel;
 		internal static int frame;
@@ -30,6 +31,9 @@ namespace UnityEngine
 		public static Vector3 PointerPosition = new Vector3(480, 320, 0);
 		public static bool PointerDown;
 		internal static int pointerDownFrame = -1, pointerUpFrame = -1;
+		static bool pointerWasDown;
+		/// <summary>Host setting: the phone has no network, so every WWW fails.</summary>
+		public static bool Offline;
 
 		public static void Print(string line)
 		{
@@ -40,10 +44,10 @@ namespace UnityEngine
 		/// <summary>Clears every object, coroutine and cache, and sets the clock back to 0.</summary>
 		public static void Reset()
 		{
-			objects.Clear(); behaviours.Clear(); coroutines.Clear(); pendingDestroy.Clear();
+			objects.Clear(); behaviours.Clear(); coroutines.Clear(); pendingDestroy.Clear(); later.Clear();
 			Output.Clear(); Errors.Clear();
 			pendingLevel = null; frame = 0; Time.time = 0;
-			PointerTarget = null; PointerDown = false; pointerDownFrame = pointerUpFrame = -1;
+			PointerTarget = null; PointerDown = pointerWasDown = false; pointerDownFrame = pointerUpFrame = -1; Offline = false;
 			Resources.cache.Clear();
 			PlayerPrefs.loadedFrom = null;
 			Application.loadedLevelName = null;
@@ -80,6 +84,13 @@ namespace UnityEngine
 			frame++;
 			Time.time += FrameTime;
 			Time.frameCount = frame;
+			// The button went down (or up) since the last frame: GetMouseButtonDown (Up) for this frame.
+			if (PointerDown != pointerWasDown) { pointerWasDown = PointerDown; if (PointerDown) pointerDownFrame = frame; else pointerUpFrame = frame; }
+			foreach (Action a in later.ToArray())
+			{
+				later.Remove(a);
+				try { a(); } catch (Exception e) { Debug.LogException(e); }
+			}
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 				if (!mb.started && mb.awoken && !mb.destroyed && mb.isActiveAndEnabled) { mb.started = true; Call(mb, "Start"); }
 			Each("FixedUpdate");
@@ -103,6 +114,9 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 				if (mb.started && !mb.destroyed && mb.isActiveAndEnabled) Call(mb, method);
 		}
+
+		/// <summary>A phone service's answer (a plug-in's callback): it comes at the start of the next frame.</summary>
+		internal static void Later(Action answer) { later.Add(answer); }
 
 		/// <summary>The player comes back to the game (false) or leaves it (true).</summary>
 		public static void Pause(bool paused)

@@ -126,7 +126,8 @@ namespace UnityEngine
 
 	[Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 
-	// Moves its transform; a trigger collider that it comes within reach of gets OnTriggerEnter.
+	// Moves its transform; a trigger collider that it comes within reach of (from the capsule's axis)
+	// gets OnTriggerEnter.
 	public class CharacterController : Collider
 	{
 		public Vector3 center; public float radius = 0.5f, height = 2, slopeLimit = 45, stepOffset = 0.3f;
@@ -145,7 +146,10 @@ namespace UnityEngine
 				{
 					var trigger = c as Collider;
 					if (trigger == null || !trigger.isTrigger || !trigger.enabled || trigger.destroyed) continue;
-					bool near = Vector3.Distance(transform.position, g.transform.position) <= trigger.reach;
+					// The controller is a capsule standing about its center: the nearest point of its axis.
+					Vector3 axis = transform.position + center, t = g.transform.position;
+					float half = Mathf.Max(0, height / 2 - radius);
+					bool near = Vector3.Distance(new Vector3(axis.x, Mathf.Clamp(t.y, axis.y - half, axis.y + half), axis.z), t) <= trigger.reach;
 					if (near && inside.Add(trigger)) g.SendMessage("OnTriggerEnter", this, SendMessageOptions.DontRequireReceiver);
 					else if (!near) inside.Remove(trigger);
 				}
@@ -216,7 +220,8 @@ namespace UnityEngine
 	}
 
 	// The web: an http URL is answered from the file www/<host>/<path> beside the program (the query
-	// is dropped); a missing file gives the error "404 Not Found". Nothing goes to the network.
+	// is dropped); a missing file gives the error "404 Not Found", and with Engine.Offline every
+	// request fails. Nothing goes to the network.
 	public class WWW : IDisposable
 	{
 		public readonly string url;
@@ -230,7 +235,8 @@ namespace UnityEngine
 			this.url = url;
 			var uri = new Uri(url);
 			string file = Path.Combine(AppContext.BaseDirectory, "www", uri.Host, uri.AbsolutePath.TrimStart('/'));
-			if (File.Exists(file)) data = File.ReadAllBytes(file);
+			if (Engine.Offline) error = "Could not resolve host: " + uri.Host;
+			else if (File.Exists(file)) data = File.ReadAllBytes(file);
 			else error = "404 Not Found";
 			Engine.Print("[web] " + url + (error == null ? "" : " -> " + error));
 		}

@@ -103,6 +103,8 @@ namespace UnityEngine
 			foreach (FieldInfo f in Engine.SerializedFields(script.GetType()))
 			{
 				if (f.GetValue(script) != null) continue;
+				// The engine's serializer loads a string field it has no value for as "", never null.
+				if (f.FieldType == typeof(string)) { f.SetValue(script, ""); continue; }
 				bool isObject = f.FieldType == typeof(GameObject);
 				if (!isObject && !Engine.IsPart(f.FieldType) && f.FieldType != typeof(Transform)) continue;
 				bool was = Engine.buildingTemplate;

@@ -1,0 +1,161 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class GhostRoomTests : GameRun
+{
+	// Free play at the given level: the ghosts known (exorcised, their first scene seen) are 1..known,
+	// the room holds inRoom ghosts and the next one was due dueAgo seconds ago.
+	void FreePlay(int level, int known, int inRoom, long dueAgo, int life)
+	{
+		Save(d => {
+			d.tutoProgress = 999; d.level = level; d.fire = 1000; d.ghostCount = new int[35];
+			d.debutGhostIds = Enumerable.Range(1, known).ToList(); d.firstMovieIds = Enumerable.Range(1, known).ToList();
+			d.inRoomGhostCount = inRoom; d.deadRoomInNewGhostId = -1;
+			d.nextGhostCommingTime = TimeHelper.TickSec() - dueAgo;
+			d.maxSakuraLife = d.sakuraLife = life; d.SEOn = d.BGMOn = true;
+		});
+	}
+
+	static Ghost[] Ghosts()
+	{
+		return GameObject.FindGameObjectsWithTag("ghost").Select(g => g.GetComponent<Ghost>()).ToArray();
+	}
+
+	static void AssertAt(Vector3 expected, Vector3 actual)
+	{
+		Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual);
+	}
+
+	[Fact]
+	public void GhostsMissedWhileAwayComeAtStartThenOneEachInterval()
+	{
+		FreePlay(10, 11, 1, 10, 3);   // level 10: up to 3 ghosts; one in the room, one came 10 s ago
+		Start();
+		Ghost[] ghosts = Ghosts();
+		Assert.Equal(2, ghosts.Length);
+		foreach (Ghost ghost in ghosts)
+		{
+			Assert.False(ghost.newGhost);
+			GhostAppearData spot = GhostAppearData.MasterByID(ghost.posNo);
+			AssertAt(new Vector3((float)spot.px, (float)spot.py, (float)spot.pz), ghost.transform.position);
+		}
+		Assert.NotEqual(ghosts[0].posNo, ghosts[1].posNo);
+		SaveData save = ReadSave();
+		Assert.Equal(2, save.inRoomGhostCount);
+		Assert.True(save.nextGhostCommingTime > TimeHelper.TickSec());
+
+		UserData.instance.data.nextGhostCommingTime = TimeHelper.TickSec() - 1;
+		Run(1.1f);
+		Assert.Equal(3, Ghosts().Length);
+		save = ReadSave();
+		Assert.Equal(3, save.inRoomGhostCount);
+		Assert.InRange(save.nextGhostCommingTime - TimeHelper.TickSec(), Main.ghostCommingInterval - 2, Main.ghostCommingInterval);
+
+		UserData.instance.data.nextGhostCommingTime = TimeHelper.TickSec() - 1;
+		Run(1.1f);
+		Assert.Equal(3, Ghosts().Length);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void NewGhostPresentAtDeathComesBackAtItsDebutPlace()
+	{
+		FreePlay(5, 6, 1, -3600, 3);
+		Save(d => d.deadRoomInNewGhostId = 4);
+		Start();
+		Ghost ghost = Ghosts().Single();
+		Assert.Equal(4, ghost.ghostId);
+		Assert.True(ghost.newGhost);
+		GhostData data = GhostData.MasterByID(4);
+		AssertAt(new Vector3((float)data.px, (float)data.py, (float)data.pz), ghost.transform.position);
+		SaveData save = ReadSave();
+		Assert.Equal(-1, save.deadRoomInNewGhostId);
+		Assert.Equal(1, save.inRoomGhostCount);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Theory]
+	[InlineData(18)]
+	[InlineData(32)]
+	public void FirstSightOfAGhostPlaysItsSceneWhileTheRoomWaits(int id)
+	{
+		FreePlay(id - 1, id - 1, 0, 1, 3);
+		Start();
+		Engine.Step();
+		Assert.Equal(id, Ghosts().Single().ghostId);
+		Assert.NotNull(Find("FirstGhostAction" + id + "(Clone)"));
+		Assert.False(Main.roomActionFlg);
+		Assert.Null(Find("Main Camera"));
+		Assert.Contains(id, ReadSave().firstMovieIds);
+		Run(10);
+		Assert.True(Main.roomActionFlg);
+		Assert.Null(Find("FirstGhostAction" + id + "(Clone)"));
+		Assert.NotNull(Find("Main Camera"));
+		Assert.NotNull(Find("UI Root"));
+		Assert.NotNull(Find("ItemCamera"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	public static IEnumerable<object[]> GhostIds() { return Enumerable.Range(1, 35).Select(id => new object[] { id }); }
+
+	// Each ghost, known and come as a surprise, with the player beside it, then tapped.
+	[Theory]
+	[MemberData(nameof(GhostIds))]
+	public void EveryGhostActsWithoutScriptErrors(int id)
+	{
+		UnityEngine.Random.InitState(id);
+		FreePlay(0, 0, 0, 1, 99);
+		Save(d => { d.debutGhostIds = new List<int> { id }; d.firstMovieIds = new List<int> { id }; });
+		Start();
+		Ghost ghost = Ghosts().Single();
+		Assert.Equal(id, ghost.ghostId);
+		ghost.surpriseFlg = true;
+		Run(1);
+		Find("Player").transform.position = ghost.transform.position + new Vector3(1, 0, 0);
+		Run(4);
+		if (ghost != null) UICamera.Tap(ghost.gameObject);
+		Run(1);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void GhostInReachTakesLivesThatComeBackUntilDeath()
+	{
+		FreePlay(0, 0, 0, 1, 3);
+		Start();
+		Ghost ghost = Ghosts().Single();
+		Assert.True(ghost.newGhost);
+		GameObject player = Find("Player");
+		Vector3 away = player.transform.position;
+		for (int i = 0; i < 90 && UserData.instance.data.sakuraLife == 3; i++)
+		{
+			player.transform.position = ghost.transform.position;
+			Engine.Step();
+		}
+		Assert.Equal(2, UserData.instance.data.sakuraLife);
+		Assert.Equal("sakumaxlife", Find("sakulife_2").GetComponent<UISprite>().spriteName);
+
+		player.transform.position = away;
+		Run(0.1f);
+		UserData.instance.data.lastHealTime = TimeHelper.TickSec() - Main.instance.sakuraHealInterval;
+		Run(0.1f);
+		Assert.Equal(3, UserData.instance.data.sakuraLife);
+		Assert.Equal("sakulife", Find("sakulife_2").GetComponent<UISprite>().spriteName);
+
+		for (int i = 0; i < 300 && UserData.instance.data.sakuraLife > 0; i++)
+		{
+			player.transform.position = ghost.transform.position;
+			Engine.Step();
+		}
+		Run(8);
+		Assert.Equal(0, UserData.instance.data.sakuraLife);
+		SaveData save = ReadSave();
+		Assert.Equal(950, save.fire);
+		Assert.Equal(1, save.deadRoomInNewGhostId);
+		Assert.Contains(Engine.Output, l => l.StartsWith("[ads] interstitial shown"));
+		Assert.True(System.IO.File.Exists(System.IO.Path.Combine(DataDir, "dead_1.png")));
+		Assert.Empty(Engine.Errors);
+	}
+}

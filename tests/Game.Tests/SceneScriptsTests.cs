@@ -1,0 +1,106 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// J26: the small scene scripts, each placed on an object made in code as a scene would place it.
+public class SceneScriptsTests : GameRun
+{
+	static T Place<T>(string name, params System.Type[] parts) where T : Component
+	{
+		var go = new GameObject(name, parts);
+		return go.AddComponent<T>();
+	}
+
+	int Lines(string line) { return Engine.Output.Count(l => l == line); }
+
+	[Fact]
+	public void AHeldPointerWalksAndAClickOnTheDictionaryLoadsMain()
+	{
+		FreePlay();
+		Start();
+		Transform walker = Place<TouchController>("walker", typeof(CharacterController)).transform;
+		Engine.Step();
+		Engine.PointerPosition = new Vector3(480, 320, 0);
+		Engine.PointerDown = true;
+		Engine.Step();
+		Engine.PointerPosition = new Vector3(480, 420, 0); // dragged 100 px up: 1 unit a second forward
+		Run(1);
+		Assert.InRange(walker.position.z, 0.95f, 1.05f);
+		Engine.PointerDown = false;
+		Engine.Step();
+		Vector3 stopped = walker.position;
+		Run(1);
+		Assert.Equal(stopped, walker.position);
+
+		GameObject dict = Place<DictionaryMain>("dictionary").gameObject;
+		Main before = Main.instance;
+		Run(1);
+		Assert.Same(before, Main.instance);
+		Engine.PointerDown = true;
+		Engine.Step();
+		Assert.Null(dict ? dict : null);
+		Assert.NotSame(before, Main.instance);
+		Assert.Equal("Main", Application.loadedLevelName);
+		Engine.PointerDown = false;
+		Run(1);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void SizeFixersFitTextAndTextureToTheScreen()
+	{
+		FreePlay();
+		Start();
+		guiTextSizeFixer text = Place<guiTextSizeFixer>("title", typeof(GUIText));
+		text.size = 0.05f; // of the height, 640
+		guiTextureSizeFixer tall = Place<guiTextureSizeFixer>("logo", typeof(GUITexture));
+		tall.guiTexture.texture = new Texture2D(256, 128);
+		tall.size = 0.25f;
+		tall.anchorX = guiTextureSizeFixer.ANCHOR_X.CENTER;
+		tall.anchorY = guiTextureSizeFixer.ANCHOR_Y.CENTER;
+		guiTextureSizeFixer wide = Place<guiTextureSizeFixer>("banner", typeof(GUITexture));
+		wide.guiTexture.texture = new Texture2D(256, 128);
+		wide.fixTo = guiTextureSizeFixer.SIZEFIX.WIDTH;
+		wide.size = 0.5f; // of the width, 960
+		wide.anchorX = guiTextureSizeFixer.ANCHOR_X.RIGHT;
+		wide.anchorY = guiTextureSizeFixer.ANCHOR_Y.TOP;
+		Engine.Step();
+		Assert.Equal(32, text.guiText.fontSize);
+		Rect r = tall.guiTexture.pixelInset;
+		Assert.Equal(new[] { -160f, -80f, 320f, 160f }, new[] { r.x, r.y, r.width, r.height });
+		r = wide.guiTexture.pixelInset;
+		Assert.Equal(new[] { -480f, -240f, 480f, 240f }, new[] { r.x, r.y, r.width, r.height });
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void GirlNecklessSoundLoopAndCleanerKeepTheirTimes()
+	{
+		FreePlay();
+		Start();
+		Renderer girl = Place<Girl>("girl", typeof(MeshRenderer)).renderer;
+		Transform neckless = Place<neckless1>("neckless").transform;
+		Place<SoundRandomLoop>("loop", typeof(AudioSource)).Span = new Vector2(2, 4);
+		ParticleSystem smoke = Place<ParticleCleaner>("smoke", typeof(ParticleSystem)).particleSystem;
+		smoke.duration = 2;
+		Engine.Step();
+
+		Run(1.9f);
+		Assert.Equal(0, Lines("[sound] (no clip) on loop"));
+		Assert.InRange(girl.material.color.a, 0.94f, 0.96f); // fades 0.05 a second
+		Assert.NotNull(Find("smoke"));
+		Run(1.2f); // duration + 1 s
+		Assert.Null(Find("smoke"));
+		Run(4);
+		Assert.InRange(neckless.position.z, 1.39f, 1.41f); // 0.2 a second for 7 s
+		Run(1);
+		Assert.InRange(neckless.eulerAngles.y, 88f, 92f); // then a quarter turn in 1 s
+		Run(14);
+		Assert.True(girl.material.color.a <= 0); // clear after 20 s, then waits 3 s
+		float clear = girl.material.color.a;
+		Run(4);
+		Assert.True(girl.material.color.a > clear + 0.02f);
+		Assert.InRange(Lines("[sound] (no clip) on loop"), 6, 14); // every 2 to 4 s over 28 s
+		Assert.Empty(Engine.Errors);
+	}
+}
