@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -31,7 +30,7 @@ public class ExorcismLevelUpTests : GameRun
 		int life = ghost.life;
 		UICamera.Tap(ghostObj);
 		Assert.Equal(life - 2, ghost.life);
-		while (!ghost.deadFlg) UICamera.Tap(ghostObj);
+		for (int i = 0; i < 20 && !ghost.deadFlg; i++) UICamera.Tap(ghostObj);
 		Run(0.1f);
 		GameObject[] flames = GameObject.FindGameObjectsWithTag("fire");
 		Assert.Equal(GhostData.MasterByID(ghost.ghostId).heart / 10, flames.Length);
@@ -110,7 +109,7 @@ public class ExorcismLevelUpTests : GameRun
 		UICamera.Tap(ghostObj);
 		Assert.Equal(life, ghost.life);
 		Find("Player").transform.position = ghostObj.transform.position + new Vector3(0, 0, 2);
-		while (!ghost.deadFlg) UICamera.Tap(ghostObj);
+		for (int i = 0; i < 20 && !ghost.deadFlg; i++) UICamera.Tap(ghostObj);
 		UICamera.Tap(ghostObj);
 		Fire[] flames = GameObject.FindGameObjectsWithTag("fire").Select(f => f.GetComponent<Fire>()).ToArray();
 		Assert.Equal(GhostData.MasterByID(ghost.ghostId).heart / 10 * 3 * 2, flames.Length);

@@ -100,13 +100,14 @@ public class GhostRoomTests : GameRun
 
 	public static IEnumerable<object[]> GhostIds() { return Enumerable.Range(1, 35).Select(id => new object[] { id }); }
 
-	// Each ghost, known and come as a surprise, with the player beside it, then tapped.
+	// Each ghost, known and come as a surprise (the flag that loadAndInRoomGhost draws one time in
+	// three, set before the ghost's Start), with the player beside it for some seconds, then tapped.
 	[Theory]
 	[MemberData(nameof(GhostIds))]
 	public void EveryGhostActsWithoutScriptErrors(int id)
 	{
 		UnityEngine.Random.InitState(id);
-		FreePlay(0, 0, 0, 1, 99);
+		FreePlay(0, 0, 0, 1, 30);
 		Save(d => { d.debutGhostIds = new List<int> { id }; d.firstMovieIds = new List<int> { id }; });
 		Start();
 		Ghost ghost = Ghosts().Single();

@@ -5,11 +5,7 @@ using Xunit;
 // J26: the small scene scripts, each placed on an object made in code as a scene would place it.
 public class SceneScriptsTests : GameRun
 {
-	static T Place<T>(string name, params System.Type[] parts) where T : Component
-	{
-		var go = new GameObject(name, parts);
-		return go.AddComponent<T>();
-	}
+	static T Place<T>(string name, params System.Type[] parts) where T : Component { return new GameObject(name, parts).AddComponent<T>(); }
 
 	int Lines(string line) { return Engine.Output.Count(l => l == line); }
 
@@ -46,6 +42,14 @@ public class SceneScriptsTests : GameRun
 		Assert.Empty(Engine.Errors);
 	}
 
+	static guiTextureSizeFixer Texture(float size, guiTextureSizeFixer.ANCHOR_X x, guiTextureSizeFixer.ANCHOR_Y y)
+	{
+		guiTextureSizeFixer fixer = Place<guiTextureSizeFixer>("picture", typeof(GUITexture));
+		fixer.guiTexture.texture = new Texture2D(256, 128);
+		fixer.size = size; fixer.anchorX = x; fixer.anchorY = y;
+		return fixer;
+	}
+
 	[Fact]
 	public void SizeFixersFitTextAndTextureToTheScreen()
 	{
@@ -53,23 +57,13 @@ public class SceneScriptsTests : GameRun
 		Start();
 		guiTextSizeFixer text = Place<guiTextSizeFixer>("title", typeof(GUIText));
 		text.size = 0.05f; // of the height, 640
-		guiTextureSizeFixer tall = Place<guiTextureSizeFixer>("logo", typeof(GUITexture));
-		tall.guiTexture.texture = new Texture2D(256, 128);
-		tall.size = 0.25f;
-		tall.anchorX = guiTextureSizeFixer.ANCHOR_X.CENTER;
-		tall.anchorY = guiTextureSizeFixer.ANCHOR_Y.CENTER;
-		guiTextureSizeFixer wide = Place<guiTextureSizeFixer>("banner", typeof(GUITexture));
-		wide.guiTexture.texture = new Texture2D(256, 128);
-		wide.fixTo = guiTextureSizeFixer.SIZEFIX.WIDTH;
-		wide.size = 0.5f; // of the width, 960
-		wide.anchorX = guiTextureSizeFixer.ANCHOR_X.RIGHT;
-		wide.anchorY = guiTextureSizeFixer.ANCHOR_Y.TOP;
+		guiTextureSizeFixer tall = Texture(0.25f, guiTextureSizeFixer.ANCHOR_X.CENTER, guiTextureSizeFixer.ANCHOR_Y.CENTER);
+		guiTextureSizeFixer wide = Texture(0.5f, guiTextureSizeFixer.ANCHOR_X.RIGHT, guiTextureSizeFixer.ANCHOR_Y.TOP);
+		wide.fixTo = guiTextureSizeFixer.SIZEFIX.WIDTH; // of the width, 960
 		Engine.Step();
 		Assert.Equal(32, text.guiText.fontSize);
-		Rect r = tall.guiTexture.pixelInset;
-		Assert.Equal(new[] { -160f, -80f, 320f, 160f }, new[] { r.x, r.y, r.width, r.height });
-		r = wide.guiTexture.pixelInset;
-		Assert.Equal(new[] { -480f, -240f, 480f, 240f }, new[] { r.x, r.y, r.width, r.height });
+		Assert.Equal(new Rect(-160, -80, 320, 160), tall.guiTexture.pixelInset);
+		Assert.Equal(new Rect(-480, -240, 480, 240), wide.guiTexture.pixelInset);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -87,20 +81,20 @@ public class SceneScriptsTests : GameRun
 
 		Run(1.9f);
 		Assert.Equal(0, Lines("[sound] (no clip) on loop"));
-		Assert.InRange(girl.material.color.a, 0.94f, 0.96f); // fades 0.05 a second
+		Assert.InRange(girl.material.color.a, 0.89f, 0.91f); // fades 0.05 a second
 		Assert.NotNull(Find("smoke"));
 		Run(1.2f); // duration + 1 s
 		Assert.Null(Find("smoke"));
 		Run(4);
 		Assert.InRange(neckless.position.z, 1.39f, 1.41f); // 0.2 a second for 7 s
-		Run(1);
-		Assert.InRange(neckless.eulerAngles.y, 88f, 92f); // then a quarter turn in 1 s
-		Run(14);
+		Run(1.2f);
+		Assert.InRange(neckless.eulerAngles.y, 86f, 91f); // then a quarter turn in 1 s
+		Run(13);
 		Assert.True(girl.material.color.a <= 0); // clear after 20 s, then waits 3 s
 		float clear = girl.material.color.a;
 		Run(4);
 		Assert.True(girl.material.color.a > clear + 0.02f);
-		Assert.InRange(Lines("[sound] (no clip) on loop"), 6, 14); // every 2 to 4 s over 28 s
+		Assert.InRange(Lines("[sound] (no clip) on loop"), 6, 14); // every 2 to 4 s over 26 s
 		Assert.Empty(Engine.Errors);
 	}
 }

@@ -88,12 +88,13 @@ public class ScreensItemsTests : GameRun
 		Run(2);
 		Assert.Equal(-1.87f, Find("DictCamera").transform.localPosition.x, 1);
 
-		// Level 11 opens the first two charm kinds (levels 4 and 9), not the third (14).
+		// Level 10 opens the first two charm kinds (levels 4 and 9), not the third (14).
 		Engine.Send("UICamera", "setMayokeMode", null);
 		Assert.False(dict.mayokeItem2_shadow.activeSelf);
 		Assert.True(dict.mayokeItem3_shadow.activeSelf);
 		Assert.Empty(Engine.Errors);
 	}
+
 	void Exchange(string handler) { Engine.Send("UICamera", handler, null); }
 
 	[Fact]
@@ -150,6 +151,7 @@ public class ScreensItemsTests : GameRun
 		Assert.Equal(4999, ReadSave().fire);
 		Assert.Empty(Engine.Errors);
 	}
+
 	void UseItem(string select)
 	{
 		Engine.Send("UICamera", "showItemUseWindow", null);
@@ -231,6 +233,7 @@ public class ScreensItemsTests : GameRun
 		Assert.Equal(999, ReadSave().tutoProgress);
 		Assert.Empty(Engine.Errors);
 	}
+
 	[Fact]
 	public void OfudaWithoutStockIsPaidWithFire()
 	{
