@@ -317,9 +317,10 @@ public class ItemUseConfirmWindow : MonoBehaviour {
 		Debug.Log(" OFUDA reviewedstart");
 
 	        // The reviewedOfuda path shows message 216 instead of 196.
+	        readedFlg = false;
 	        if (reviewedStartOfuda) {
-	            readedFlg = false;
 				messageData = MessageData.MasterByID(216);
+	        }
 				mc.show(messageData.text, messageData.speeker);
 
 			    while (!readedFlg) {
@@ -330,17 +331,6 @@ public class ItemUseConfirmWindow : MonoBehaviour {
 
 				Main.roomActionFlg = true;
 				Destroy(gameObject);
-
-	            yield break;
-	        }
-	        readedFlg = false;
-			mc.show(messageData.text, messageData.speeker);
-		    while (!readedFlg) {
-		        yield return null;
-		    }
-		    readedFlg = false;
-			Main.roomActionFlg = true;
-			Destroy(gameObject);
 		}
 
 	    public void onReaded() {
