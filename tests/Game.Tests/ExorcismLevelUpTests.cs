@@ -8,13 +8,7 @@ public class ExorcismLevelUpTests : GameRun
 	// Free play at the given level in an empty room, with a ghost due now or only in an hour.
 	void FreePlay(int level, int fire, bool ghostDue)
 	{
-		Save(d => {
-			d.tutoProgress = 999; d.level = level; d.fire = fire;
-			d.debutGhostIds = new List<int>(); d.firstMovieIds = new List<int>(); d.ghostCount = new int[35];
-			d.deadRoomInNewGhostId = -1; d.inRoomGhostCount = 0;
-			d.nextGhostCommingTime = TimeHelper.TickSec() + (ghostDue ? -1 : 3600);
-			d.maxSakuraLife = d.sakuraLife = 3; d.sakuraAttack = 2; d.SEOn = true;
-		});
+		FreePlay(d => { d.level = level; d.fire = fire; d.nextGhostCommingTime = TimeHelper.TickSec() + (ghostDue ? -1 : 3600); });
 	}
 
 	[Fact]

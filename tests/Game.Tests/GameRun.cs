@@ -82,6 +82,14 @@ public abstract class GameRun : IDisposable
 		Engine.Step();
 	}
 
+	/// <summary>The player reads the line shown in the message area: it types out, then a tap.</summary>
+	protected void Read(string area)
+	{
+		Run(1);
+		Engine.Send(area, "onClick", null);
+		Run(0.2f);
+	}
+
 	protected void Run(float seconds) { Engine.Run(seconds); }
 
 	protected GameObject Find(string name) { return GameObject.Find(name); }

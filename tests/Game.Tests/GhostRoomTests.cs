@@ -9,12 +9,10 @@ public class GhostRoomTests : GameRun
 	// the room holds inRoom ghosts and the next one was due dueAgo seconds ago.
 	void FreePlay(int level, int known, int inRoom, long dueAgo, int life)
 	{
-		Save(d => {
-			d.tutoProgress = 999; d.level = level; d.fire = 1000; d.ghostCount = new int[35];
+		FreePlay(d => {
+			d.level = level; d.fire = 1000;
 			d.debutGhostIds = Enumerable.Range(1, known).ToList(); d.firstMovieIds = Enumerable.Range(1, known).ToList();
-			d.inRoomGhostCount = inRoom; d.deadRoomInNewGhostId = -1;
-			d.nextGhostCommingTime = TimeHelper.TickSec() - dueAgo;
-			d.maxSakuraLife = d.sakuraLife = life; d.SEOn = d.BGMOn = true;
+			d.inRoomGhostCount = inRoom; d.nextGhostCommingTime = TimeHelper.TickSec() - dueAgo; d.maxSakuraLife = d.sakuraLife = life;
 		});
 	}
 

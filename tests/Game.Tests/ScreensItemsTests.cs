@@ -7,15 +7,13 @@ using Xunit;
 public class ScreensItemsTests : GameRun
 {
 	// A free-play save with no ghost due and no time away, changed by the test; then the start.
-	void FreePlay(System.Action<SaveData> change)
+	void StartFreePlay(System.Action<SaveData> change)
 	{
-		Save(d =>
+		FreePlay(d =>
 		{
-			d.tutoProgress = 999; d.debutGhostIds = new List<int> { 1, 2 }; d.ghostCount = new int[35];
-			d.firstMovieIds = Enumerable.Range(1, 35).ToList(); d.deadRoomInNewGhostId = -1;
-			d.maxSakuraLife = d.sakuraLife = 5; d.sakuraAttack = 1; d.BGMOn = d.SEOn = true;
-			d.lastStartupDate = System.DateTime.Now.ToString("yyyy/MM/dd");
-			d.lastInRoomTime = TimeHelper.TickSec(); d.nextGhostCommingTime = TimeHelper.TickSec() + 3600;
+			d.debutGhostIds = new List<int> { 1, 2 }; d.firstMovieIds = Enumerable.Range(1, 35).ToList();
+			d.maxSakuraLife = d.sakuraLife = 5; d.sakuraAttack = 1;
+			d.lastStartupDate = System.DateTime.Now.ToString("yyyy/MM/dd"); d.lastInRoomTime = TimeHelper.TickSec();
 			change(d);
 		});
 		Start();
@@ -25,20 +23,12 @@ public class ScreensItemsTests : GameRun
 	T On<T>(string name) where T : Component { return Find(name).GetComponent<T>(); }
 	string Message(string area) { return On<MessageController>(area).message; }
 
-	// The player reads the message shown in the area (its text typed out, then a tap).
-	void Read(string area)
-	{
-		Run(1);
-		Engine.Send(area, "onClick", null);
-		Run(0.2f);
-	}
-
 	bool Played(string name) { return Engine.Output.Contains("[sound] (no clip) on " + name); }
 
 	[Fact]
 	public void SwitchingScreensSwitchesCamerasMusicAndScripts()
 	{
-		FreePlay(d => { });
+		StartFreePlay(d => { });
 		Camera dict = On<Camera>("DictCamera"), exchange = On<Camera>("ExchangeCamera"), room = On<Camera>("Main Camera");
 		GameObject ui = Find("UICamera");
 		Engine.Send("Controller", "toDictionary", null);
@@ -61,7 +51,7 @@ public class ScreensItemsTests : GameRun
 	[Fact]
 	public void DictionaryShowsMetGhostsDetailPagesAndCharmsByLevel()
 	{
-		FreePlay(d => { d.level = 10; d.debutGhostIds.Add(7); d.ghostCount[6] = 4; });
+		StartFreePlay(d => { d.level = 10; d.debutGhostIds.Add(7); d.ghostCount[6] = 4; });
 		UIDict dict = On<UIDict>("UICamera");
 		Engine.Send("Controller", "toDictionary", null);
 		Run(3);
@@ -100,7 +90,7 @@ public class ScreensItemsTests : GameRun
 	[Fact]
 	public void ExchangeSellsItemsForFire()
 	{
-		FreePlay(d => d.fire = 1560);
+		StartFreePlay(d => d.fire = 1560);
 		Engine.Send("Controller", "toExhacge", null);
 		Run(3);
 		GameObject items = Find("ExchangeItem");
@@ -127,7 +117,7 @@ public class ScreensItemsTests : GameRun
 	[Fact]
 	public void ExchangeRefusesOwnedTiersAndTooLittleFire()
 	{
-		FreePlay(d => { d.fire = 4999; d.hamaya01 = true; d.fuda01 = true; });
+		StartFreePlay(d => { d.fire = 4999; d.hamaya01 = true; d.fuda01 = true; });
 		Engine.Send("Controller", "toExhacge", null);
 		Run(3);
 		Exchange("hamaya01Click");
@@ -162,7 +152,7 @@ public class ScreensItemsTests : GameRun
 	[Fact]
 	public void HamayaPointsAtTheNearestGhostUntilItIsExorcised()
 	{
-		FreePlay(d => { d.level = 5; d.hamaya01 = true; d.hamayaSCount = 2; d.nextGhostCommingTime = TimeHelper.TickSec() - 20; });
+		StartFreePlay(d => { d.level = 5; d.hamaya01 = true; d.hamayaSCount = 2; d.nextGhostCommingTime = TimeHelper.TickSec() - 20; });
 		GameObject[] ghosts = GameObject.FindGameObjectsWithTag("ghost");
 		Assert.Equal(2, ghosts.Length);
 		Engine.Send("UICamera", "showItemUseWindow", null);
@@ -189,7 +179,7 @@ public class ScreensItemsTests : GameRun
 	[Fact]
 	public void HamayaWithNoGhostIsRefused()
 	{
-		FreePlay(d => { d.hamaya01 = true; d.hamayaSCount = 2; });
+		StartFreePlay(d => { d.hamaya01 = true; d.hamayaSCount = 2; });
 		UseItem("selectHamaya");
 		Assert.Equal("msg 215", Message("MessageAreaItem"));
 		Read("MessageAreaItem");
@@ -203,7 +193,7 @@ public class ScreensItemsTests : GameRun
 	[Fact]
 	public void OfudaWorksUntilItsTimeThenTheExpiredLines()
 	{
-		FreePlay(d => { d.fuda01 = true; d.fudaSCount = 1; });
+		StartFreePlay(d => { d.fuda01 = true; d.fudaSCount = 1; });
 		Random.InitState(9); // the charm drawn is 3: double flames
 		UseItem("selectOfuda");
 		Assert.Equal("msg 196", Message("MessageAreaItem"));
@@ -237,7 +227,7 @@ public class ScreensItemsTests : GameRun
 	[Fact]
 	public void OfudaWithoutStockIsPaidWithFire()
 	{
-		FreePlay(d => { d.fuda01 = true; d.fudaSCount = 0; d.fire = 600; });
+		StartFreePlay(d => { d.fuda01 = true; d.fudaSCount = 0; d.fire = 600; });
 		Random.InitState(2); // the charm drawn is 4: charm goods, even below level 4
 		UseItem("selectOfuda");
 		Assert.Equal("msg 195", Message("MessageAreaItem"));

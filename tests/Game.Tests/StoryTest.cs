@@ -5,22 +5,13 @@ using Xunit;
 // J2: the story's lines, one after another as the player reads them.
 public class StoryTest : GameRun
 {
-	// Reads the shown line: a first tap completes it, a second one (after it has ended) goes on.
-	void Read()
-	{
-		Engine.Send("MessageArea", "onClick", null);
-		Run(0.3f);
-		Engine.Send("MessageArea", "onClick", null);
-		Run(0.3f);
-	}
-
 	[Fact]
 	public void ReadingALineBringsTheNextAndSavesTheProgress()
 	{
 		Start();
 		Run(1);
 		Assert.Contains("[label] MessageLabel: msg 1", Engine.Output);
-		Read();
+		Read("MessageArea");
 		Run(1);
 		Assert.Contains("[label] MessageLabel: msg 2", Engine.Output);
 		Assert.True(UserData.instance.data.tutoProgress > 1);
@@ -35,7 +26,7 @@ public class StoryTest : GameRun
 		for (int i = 0; i < 200 && Application.loadedLevelName == "Main"; i++)
 		{
 			Run(1);
-			if (GameObject.Find("MessageArea") != null) Read();
+			if (GameObject.Find("MessageArea") != null) Read("MessageArea");
 		}
 		Assert.Equal("title", Application.loadedLevelName);
 		Assert.Contains(36, UserData.instance.data.debutGhostIds);
