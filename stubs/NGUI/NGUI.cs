@@ -36,7 +36,6 @@ public class UILabel : UIWidget
 public class UISprite : UIWidget
 {
 	public string spriteName = "";
-	public float fillAmount = 1;
 }
 
 public class UITexture : UIWidget
@@ -50,7 +49,7 @@ public class UICamera : MonoBehaviour
 {
 	public class MouseOrTouch
 	{
-		public Vector2 pos, delta, totalDelta;
+		public Vector2 pos, delta;
 		public GameObject current, pressed;
 	}
 

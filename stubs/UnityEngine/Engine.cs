@@ -30,7 +30,7 @@ namespace UnityEngine
 		public static GameObject PointerTarget;
 		public static Vector3 PointerPosition = new Vector3(480, 320, 0);
 		public static bool PointerDown;
-		internal static int pointerDownFrame = -1, pointerUpFrame = -1;
+		internal static int pointerDownFrame = -1;
 		static bool pointerWasDown;
 		/// <summary>Host setting: the phone has no network, so every WWW fails.</summary>
 		public static bool Offline;
@@ -47,7 +47,7 @@ namespace UnityEngine
 			objects.Clear(); behaviours.Clear(); coroutines.Clear(); pendingDestroy.Clear(); later.Clear();
 			Output.Clear(); Errors.Clear();
 			pendingLevel = null; frame = 0; Time.time = 0;
-			PointerTarget = null; PointerDown = pointerWasDown = false; pointerDownFrame = pointerUpFrame = -1; Offline = false;
+			PointerTarget = null; PointerDown = pointerWasDown = false; pointerDownFrame = -1; Offline = false;
 			Resources.cache.Clear();
 			PlayerPrefs.loadedFrom = null;
 			Application.loadedLevelName = null;
@@ -84,8 +84,8 @@ namespace UnityEngine
 			frame++;
 			Time.time += FrameTime;
 			Time.frameCount = frame;
-			// The button went down (or up) since the last frame: GetMouseButtonDown (Up) for this frame.
-			if (PointerDown != pointerWasDown) { pointerWasDown = PointerDown; if (PointerDown) pointerDownFrame = frame; else pointerUpFrame = frame; }
+			// The button went down since the last frame: GetMouseButtonDown for this frame.
+			if (PointerDown != pointerWasDown) { pointerWasDown = PointerDown; if (PointerDown) pointerDownFrame = frame; }
 			foreach (Action a in later.ToArray())
 			{
 				later.Remove(a);
@@ -171,7 +171,7 @@ namespace UnityEngine
 			try
 			{
 				object r = m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { value });
-				if (r is IEnumerator) StartCoroutine(mb, (IEnumerator)r, name);
+				if (r is IEnumerator) StartCoroutine(mb, (IEnumerator)r);
 			}
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 			return true;
@@ -184,9 +184,9 @@ namespace UnityEngine
 		}
 
 		// ---- coroutines ----
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string key)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			var co = new Coroutine { owner = owner, key = key, root = routine };
+			var co = new Coroutine { owner = owner };
 			if (!owner.gameObject.activeInHierarchy)
 			{
 				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
@@ -231,33 +231,14 @@ namespace UnityEngine
 			return true;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, string keyPrefix)
+		internal static void StopCoroutines(MonoBehaviour owner)
 		{
-			foreach (Coroutine co in coroutines)
-				if (co.owner == (object)owner && (keyPrefix == null || (co.key != null && co.key.StartsWith(keyPrefix)))) co.done = true;
+			foreach (Coroutine co in coroutines) if (co.owner == (object)owner) co.done = true;
 		}
 
-		internal static void StopCoroutine(MonoBehaviour owner, IEnumerator routine)
-		{
-			foreach (Coroutine co in coroutines) if (co.owner == (object)owner && co.root == routine) co.done = true;
-		}
 
-		internal static bool HasCoroutine(MonoBehaviour owner, string key)
-		{
-			foreach (Coroutine co in coroutines) if (co.owner == (object)owner && !co.done && co.key == key) return true;
-			return false;
-		}
 
-		internal static IEnumerator Invoker(MonoBehaviour mb, string method, float time, float repeat)
-		{
-			yield return new WaitForSeconds(time);
-			while (true)
-			{
-				Call(mb, method);
-				if (repeat < 0) yield break;
-				yield return new WaitForSeconds(repeat);
-			}
-		}
+
 
 		// ---- objects ----
 		internal static IEnumerable<GameObject> Hierarchy(GameObject root)
@@ -311,7 +292,7 @@ namespace UnityEngine
 			{
 				if (active && mb.enabled) Call(mb, "OnDisable");
 				Call(mb, "OnDestroy");
-				StopCoroutines(mb, null);
+				StopCoroutines(mb);
 			}
 			c.destroyed = true;
 		}
@@ -417,8 +398,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal string key;
-		internal IEnumerator root;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal bool done;
 		internal object wait;
@@ -432,5 +411,4 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
 }

@@ -32,7 +32,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) { Engine.Destroy(obj, 0); }
 		public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target is Component ? ((Component)target).gameObject : target as GameObject;
@@ -85,7 +84,6 @@ namespace UnityEngine
 		}
 		public bool CompareTag(string t) { return tagName == t; }
 		public bool activeSelf { get { return activeField; } }
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		public bool activeInHierarchy
 		{
 			get { return activeField && !template && !destroyed && (tr.parent == null || tr.parent.gameObject.activeInHierarchy); }
@@ -109,7 +107,7 @@ namespace UnityEngine
 					else
 					{
 						if (mb.enabled && mb.awoken) Engine.Call(mb, "OnDisable");
-						Engine.StopCoroutines(mb, null);
+						Engine.StopCoroutines(mb);
 					}
 				}
 			}
@@ -122,29 +120,10 @@ namespace UnityEngine
 			if (blank && Engine.IsPart(type)) return AddComponent(type);
 			return null;
 		}
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components) if (c.GetType().Name == type && !c.destroyed) return c;
-			return null;
-		}
 		public T[] GetComponents<T>() where T : class
 		{
 			var l = new List<T>();
 			foreach (Component c in components) if (c is T && !c.destroyed) l.Add(c as T);
-			return l.ToArray();
-		}
-		public T GetComponentInChildren<T>() where T : class
-		{
-			foreach (GameObject g in Engine.Hierarchy(this))
-				if (g.activeInHierarchy || g == this) foreach (Component c in g.components) if (c is T && !c.destroyed) return c as T;
-			return blank ? GetComponent<T>() : null;
-		}
-		public T[] GetComponentsInChildren<T>() where T : class { return GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class
-		{
-			var l = new List<T>();
-			foreach (GameObject g in Engine.Hierarchy(this))
-				if (includeInactive || g.activeInHierarchy) foreach (Component c in g.components) if (c is T && !c.destroyed) l.Add(c as T);
 			return l.ToArray();
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -176,10 +155,6 @@ namespace UnityEngine
 			if (!any && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
 		}
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-		{
-			foreach (GameObject g in Engine.Hierarchy(this)) if (g.activeInHierarchy) g.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-		}
 
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Light light { get { return GetComponent<Light>(); } }
@@ -187,7 +162,6 @@ namespace UnityEngine
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
@@ -209,7 +183,6 @@ namespace UnityEngine
 				if (g.name == name && !g.hidden && g.activeInHierarchy) return g;
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			GameObject[] all = FindGameObjectsWithTag(tag);
@@ -230,11 +203,8 @@ namespace UnityEngine
 		public Transform transform { get { return go.transform; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
-		public bool CompareTag(string t) { return go.CompareTag(t); }
 		public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public T GetComponentInChildren<T>() where T : class { return go.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>() where T : class { return go.GetComponentsInChildren<T>(); }
 		public T[] GetComponents<T>() where T : class { return go.GetComponents<T>(); }
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
@@ -245,7 +215,6 @@ namespace UnityEngine
 		public Camera camera { get { return go.camera; } }
 		public Collider collider { get { return go.collider; } }
 		public Animation animation { get { return go.animation; } }
-		public Rigidbody rigidbody { get { return go.rigidbody; } }
 		public ParticleSystem particleSystem { get { return go.particleSystem; } }
 		public GUIText guiText { get { return go.guiText; } }
 		public GUITexture guiTexture { get { return go.guiTexture; } }
@@ -277,24 +246,8 @@ namespace UnityEngine
 
 		public static void print(object message) { Debug.Log(message); }
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			MethodInfo m = Engine.FindMethod(GetType(), methodName);
-			object[] args = m.GetParameters().Length == 0 ? null : new[] { value };
-			return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, args), methodName);
-		}
-		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
-		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutine(this, routine); }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 
-		public void Invoke(string methodName, float time) { Engine.StartCoroutine(this, Engine.Invoker(this, methodName, time, -1), "Invoke:" + methodName); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.StartCoroutine(this, Engine.Invoker(this, methodName, time, repeatRate), "Invoke:" + methodName); }
-		public void CancelInvoke() { Engine.StopCoroutines(this, "Invoke:"); }
-		public void CancelInvoke(string methodName) { Engine.StopCoroutines(this, "Invoke:" + methodName); }
-		public bool IsInvoking(string methodName) { return Engine.HasCoroutine(this, "Invoke:" + methodName); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -365,7 +318,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string name) { return Find(name); }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p)
@@ -374,7 +326,6 @@ namespace UnityEngine
 			return new Vector3(s.x == 0 ? 0 : l.x / s.x, s.y == 0 ? 0 : l.y / s.y, s.z == 0 ? 0 : l.z / s.z);
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void Translate(Vector3 t) { Translate(t, Space.Self); }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }

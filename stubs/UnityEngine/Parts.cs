@@ -11,7 +11,6 @@ namespace UnityEngine
 {
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 
 	public class UnityException : Exception { public UnityException(string message) : base(message) { } }
 
@@ -27,10 +26,9 @@ namespace UnityEngine
 		readonly string content;
 		public TextAsset(string text) { content = text; }
 		public string text { get { return content; } }
-		public byte[] bytes { get { return Encoding.UTF8.GetBytes(content); } }
 	}
 
-	public class AudioClip : Object { public float length = 1f; }
+	public class AudioClip : Object { }
 
 	public class Texture : Object { public int width, height; }
 	public class Texture2D : Texture
@@ -44,15 +42,12 @@ namespace UnityEngine
 		public Color color = Color.white;
 		public Texture mainTexture;
 		public Vector2 mainTextureOffset;
-		public Vector2 mainTextureScale = new Vector2(1, 1);
 		public bool HasProperty(string property) { return property == "_Color" || property == "_MainTex"; }
 	}
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60, depth, orthographicSize = 1;
-		public int cullingMask = -1;
-		public Color backgroundColor;
+		public float depth;
 		public static Camera main
 		{
 			get
@@ -64,7 +59,6 @@ namespace UnityEngine
 		}
 		public Ray ScreenPointToRay(Vector3 position) { return new Ray(transform.position, transform.forward); }
 		public Vector3 ScreenToWorldPoint(Vector3 position) { return transform.position + transform.forward * position.z; }
-		public Vector3 WorldToScreenPoint(Vector3 position) { return new Vector3(Screen.width / 2f, Screen.height / 2f, Vector3.Distance(position, transform.position)); }
 	}
 
 	public class Light : Behaviour
@@ -76,21 +70,12 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool mute, loop, playOnAwake;
-		public float volume = 1, pitch = 1;
-		bool playing;
-		float startedAt;
-		public bool isPlaying { get { return playing && (loop || Time.time - startedAt < (clip == null ? 0 : clip.length)); } }
+		public bool mute, loop;
 		public void Play()
 		{
-			playing = true; startedAt = Time.time;
 			if (!mute) Engine.Print("[sound] " + (clip == null ? "(no clip)" : clip.name) + " on " + name);
 		}
-		public void Play(ulong delay) { Play(); }
-		public void Stop() { playing = false; }
-		public void Pause() { playing = false; }
-		public void PlayOneShot(AudioClip c) { if (!mute) Engine.Print("[sound] " + (c == null ? "(no clip)" : c.name) + " on " + name); }
-		public void PlayOneShot(AudioClip c, float volumeScale) { PlayOneShot(c); }
+		public void Stop() { }
 		public static void PlayClipAtPoint(AudioClip c, Vector3 position) { Engine.Print("[sound] " + (c == null ? "(no clip)" : c.name) + " at " + position); }
 	}
 
@@ -99,7 +84,6 @@ namespace UnityEngine
 		public bool enabled = true;
 		Material mat;
 		public Material material { get { return mat ?? (mat = new Material { name = name }); } set { mat = value; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		internal override void ResetClone() { if (mat != null) mat = (Material)mat.CloneShallow(); }
 	}
 
@@ -130,8 +114,7 @@ namespace UnityEngine
 	// gets OnTriggerEnter.
 	public class CharacterController : Collider
 	{
-		public Vector3 center; public float radius = 0.5f, height = 2, slopeLimit = 45, stepOffset = 0.3f;
-		public bool isGrounded { get { return true; } }
+		public Vector3 center; public float radius = 0.5f, height = 2;
 		public Vector3 velocity;
 		readonly HashSet<Collider> inside = new HashSet<Collider>();
 
@@ -156,10 +139,7 @@ namespace UnityEngine
 			}
 			return CollisionFlags.Below;
 		}
-		public bool SimpleMove(Vector3 speed) { Move(speed * Time.deltaTime); return true; }
 	}
-
-	public class Rigidbody : Component { public bool isKinematic, useGravity = true; public Vector3 velocity; }
 
 	public class TextMesh : Component
 	{
@@ -167,13 +147,11 @@ namespace UnityEngine
 		public string text { get { return content; } set { content = value; Engine.Print("[text] " + name + ": " + value); } }
 		public Color color = Color.white;
 		public int fontSize;
-		public float characterSize = 1;
 	}
 
 	public struct AnimatorStateInfo
 	{
 		internal string stateName;
-		public float normalizedTime, length;
 		public bool IsName(string name) { return stateName == name; }
 	}
 
@@ -185,34 +163,22 @@ namespace UnityEngine
 		public float speed = 1;
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
-		public void SetTrigger(string name) { parameters[name] = true; }
-		public void SetInteger(string name, int value) { parameters[name] = value; }
-		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public void Play(string stateName) { state = stateName; }
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { stateName = state, normalizedTime = 1, length = 1 }; }
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { stateName = state }; }
 	}
 
 	public class Animation : Behaviour
 	{
-		bool playing;
-		public bool isPlaying { get { return playing; } }
-		public bool Play() { playing = true; Engine.Print("[animation] " + name); return true; }
-		public bool Play(string clip) { playing = true; Engine.Print("[animation] " + name + " " + clip); return true; }
-		public void Stop() { playing = false; }
-		public bool IsPlaying(string clip) { return playing; }
+		public bool Play() { Engine.Print("[animation] " + name); return true; }
+		public void Stop() { }
 	}
 
 	public class ParticleSystem : Component
 	{
 		public float duration = 1;
-		public bool loop, isPlaying;
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 	}
 
-	public class GUIElement : Behaviour { }
-	public class GUIText : GUIElement { public string text = ""; public int fontSize; public Color color = Color.white; }
-	public class GUITexture : GUIElement { public Texture texture = new Texture(); public Rect pixelInset; public Color color = Color.white; }
+	public class GUIText : Behaviour { public string text = ""; public int fontSize; }
+	public class GUITexture : Behaviour { public Texture texture = new Texture(); public Rect pixelInset; }
 
 	public static class GUILayout
 	{
@@ -222,13 +188,12 @@ namespace UnityEngine
 	// The web: an http URL is answered from the file www/<host>/<path> beside the program (the query
 	// is dropped); a missing file gives the error "404 Not Found", and with Engine.Offline every
 	// request fails. Nothing goes to the network.
-	public class WWW : IDisposable
+	public class WWW
 	{
 		public readonly string url;
 		readonly byte[] data;
 		public string error { get; private set; }
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1; } }
 
 		public WWW(string url)
 		{
@@ -242,8 +207,5 @@ namespace UnityEngine
 		}
 
 		public string text { get { return data == null ? "" : Encoding.UTF8.GetString(data); } }
-		public byte[] bytes { get { return data ?? new byte[0]; } }
-		public Texture2D texture { get { return new Texture2D(); } }
-		public void Dispose() { }
 	}
 }

@@ -72,7 +72,7 @@ public class SceneScriptsTests : GameRun
 	{
 		FreePlay();
 		Start();
-		Renderer girl = Place<Girl>("girl", typeof(MeshRenderer)).renderer;
+		Renderer girl = Place<Girl>("girl", typeof(Renderer)).renderer;
 		Transform neckless = Place<neckless1>("neckless").transform;
 		Place<SoundRandomLoop>("loop", typeof(AudioSource)).Span = new Vector2(2, 4);
 		ParticleSystem smoke = Place<ParticleCleaner>("smoke", typeof(ParticleSystem)).particleSystem;
