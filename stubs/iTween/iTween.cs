@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	public enum EaseType { easeInQuad, easeOutQuad, easeInOutQuad, linear, spring, punch }
+	public enum EaseType { easeInQuad, linear }
 
 	public static Hashtable Hash(params object[] args)
 	{
@@ -25,16 +25,13 @@ public class iTween : MonoBehaviour
 
 	static bool Local(Hashtable h) { return h.ContainsKey("islocal") && (bool)h["islocal"]; }
 
-	public static void MoveTo(GameObject target, Vector3 position, float time) { target.transform.position = position; }
 	public static void MoveTo(GameObject target, Hashtable args)
 	{
 		Transform t = target.transform;
-		if (args.ContainsKey("position")) t.position = (Vector3)args["position"];
-		else if (Local(args)) t.localPosition = With(args, t.localPosition);
+		if (Local(args)) t.localPosition = With(args, t.localPosition);
 		else t.position = With(args, t.position);
 	}
 
-	public static void RotateTo(GameObject target, Vector3 rotation, float time) { target.transform.eulerAngles = rotation; }
 	public static void RotateTo(GameObject target, Hashtable args)
 	{
 		Transform t = target.transform;
@@ -47,7 +44,6 @@ public class iTween : MonoBehaviour
 		else t.eulerAngles = With(args, t.eulerAngles);
 	}
 
-	public static void ScaleTo(GameObject target, Vector3 scale, float time) { target.transform.localScale = scale; }
 	public static void ScaleTo(GameObject target, Hashtable args) { target.transform.localScale = With(args, target.transform.localScale); }
 
 	public static void LookTo(GameObject target, Vector3 looktarget, float time) { target.transform.LookAt(looktarget); }
