@@ -8,6 +8,8 @@ using System.Collections;
 public class FirstGhostAction18 : MonoBehaviour {
 
 	public GameObject movieCamera;
+	// Where the movie camera closes in: set on each scene's prefab.
+	public Vector3 cameraTarget;
 
 	private GameObject mainCamera;
 	private GameObject uiRoot;
@@ -28,7 +30,7 @@ public class FirstGhostAction18 : MonoBehaviour {
 	}
 
 	IEnumerator movieMain(){
-		iTween.MoveTo(movieCamera, iTween.Hash("x",6.4f,"y",-1.8f,"z",6.8f,"time",3.0f,"easetype",iTween.EaseType.linear));
+		iTween.MoveTo(movieCamera, iTween.Hash("x",cameraTarget.x,"y",cameraTarget.y,"z",cameraTarget.z,"time",3.0f,"easetype",iTween.EaseType.linear));
 		yield return new WaitForSeconds(3f);
 		if(UserData.instance.data.SEOn){SeShock.audio.Play();}
 		yield return new WaitForSeconds(3f);

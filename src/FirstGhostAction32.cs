@@ -1,42 +1,8 @@
 using UnityEngine;
-using System.Collections;
 
 /// <summary>
-/// Scare scene on the first sight of ghost 32: the player cameras and UI are hidden, the movie
-/// camera closes in on the ghost, then the cameras and UI come back and this object is destroyed.
+/// Scare scene on the first sight of ghost 32: the same scene as ghost 18's, its camera closing in
+/// on ghost 32's first position.
 /// </summary>
-public class FirstGhostAction32 : MonoBehaviour {
-
-	public GameObject movieCamera;
-
-	private GameObject mainCamera;
-	private GameObject uiRoot;
-	private GameObject itemCamera;
-
-	public GameObject SeShock;
-
-	void Start () {
-		mainCamera = GameObject.Find("Main Camera");
-		uiRoot = GameObject.Find("UI Root");
-		itemCamera = GameObject.Find("ItemCamera");
-
-		mainCamera.SetActive(false);
-		uiRoot.SetActive(false);
-		itemCamera.SetActive(false);
-
-		StartCoroutine(movieMain());
-	}
-
-	IEnumerator movieMain(){
-		iTween.MoveTo(movieCamera, iTween.Hash("x",2.2f,"y",-1.8f,"z",8.3f,"time",3.0f,"easetype",iTween.EaseType.linear));
-		yield return new WaitForSeconds(3f);
-		if(UserData.instance.data.SEOn){SeShock.audio.Play();}
-		yield return new WaitForSeconds(3f);
-		mainCamera.SetActive(true);
-		uiRoot.SetActive(true);
-		itemCamera.SetActive(true);
-		Main.roomActionFlg = true;
-		Destroy(gameObject);
-		yield return null;
-	}
+public class FirstGhostAction32 : FirstGhostAction18 {
 }
