@@ -64,6 +64,7 @@ namespace UnityEngine
 		Transform tr;
 
 		public GameObject() : this("New Game Object") { }
+		public GameObject(string name, params Type[] parts) : this(name) { foreach (Type t in parts) AddComponent(t); }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -73,7 +74,6 @@ namespace UnityEngine
 			template = Engine.buildingTemplate;
 			if (!template) Engine.objects.Add(this);
 		}
-		public GameObject(string name, params Type[] parts) : this(name) { foreach (Type t in parts) AddComponent(t); }
 
 		public Transform transform { get { return tr; } }
 		public GameObject gameObject { get { return this; } }
@@ -143,7 +143,6 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool any = false;
@@ -202,13 +201,8 @@ namespace UnityEngine
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go.transform; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
+		public string tag { get { return go.tag; } }
 		public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public T[] GetComponents<T>() where T : class { return go.GetComponents<T>(); }
-		public void SendMessage(string methodName) { go.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
 		public AudioSource audio { get { return go.audio; } }
 		public Light light { get { return go.light; } }
 		public Renderer renderer { get { return go.renderer; } }
