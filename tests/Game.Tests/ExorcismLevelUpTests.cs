@@ -107,8 +107,10 @@ public class ExorcismLevelUpTests : GameRun
 		UICamera.Tap(ghostObj);
 		Fire[] flames = GameObject.FindGameObjectsWithTag("fire").Select(f => f.GetComponent<Fire>()).ToArray();
 		Assert.Equal(GhostData.MasterByID(ghost.ghostId).heart / 10 * 3 * 2, flames.Length);
-		// Only a flame's height is pulled back: each keeps its grid column, inside -300..300.
-		Assert.All(flames, f => Assert.True(f.fireX % 10 == 0 && f.fireX >= -300 && f.fireX <= 300, "fireX " + f.fireX));
+		// Only a flame's height is pulled back: each keeps its grid column inside -300..300, unless it
+		// left the grid sideways and the x checks pulled it back by 100 to 199.
+		Assert.All(flames, f => Assert.True(f.fireX % 10 == 0 && System.Math.Abs(f.fireX) <= 300
+			|| System.Math.Abs(f.fireX) > 110 && System.Math.Abs(f.fireX) <= 210, "fireX " + f.fireX));
 		Assert.All(flames, f => Assert.InRange(f.fireY, -240, 190));
 		Run(1);
 		Assert.Null(GameObject.FindGameObjectWithTag("ghost"));

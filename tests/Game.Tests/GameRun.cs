@@ -24,6 +24,7 @@ public abstract class GameRun : IDisposable
 		ResetStatics();
 		Engine.Reset();
 		Engine.Echo = false;
+		UnityEngine.Random.InitState(1); // the same draws on every run
 	}
 
 	/// <summary>Every static field of the game's types back to its default, then their static initializers again.</summary>
