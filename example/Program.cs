@@ -4,6 +4,8 @@
 //   wait S                   let S seconds of play pass before the next command
 //   tap NAME                 touch the object NAME (the rest of the line)
 //   send NAME METHOD [ARG]   press an NGUI button: handler METHOD on object NAME ("quoted" if it has spaces)
+//   drag DX DY S             drag the finger DX, DY pixels over S seconds (the next command waits for it)
+//   leave, back              leave the game for another app, and come back to it
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -13,7 +15,7 @@ using UnityEngine;
 
 static class Program
 {
-	const string Usage = "commands: wait S | tap NAME | send NAME METHOD [ARG] | quit";
+	const string Usage = "commands: wait S | tap NAME | send NAME METHOD [ARG] | drag DX DY S | leave | back | quit";
 
 	static void Main()
 	{
@@ -54,10 +56,14 @@ static class Program
 		string rest = space < 0 ? "" : line.Substring(space + 1).Trim();
 		float seconds;
 		if (verb == "quit") return false;
-		if (verb == "wait" && float.TryParse(rest, System.Globalization.NumberStyles.Float,
-			System.Globalization.CultureInfo.InvariantCulture, out seconds))
+		if (verb == "wait" && Number(rest, out seconds))
 		{
 			resumeAt = frames + (long)Math.Ceiling(seconds * 30 - 0.001);
+			return true;
+		}
+		if (verb == "leave" || verb == "back")
+		{
+			Engine.Pause(verb == "leave");
 			return true;
 		}
 		if (verb == "tap" && rest.Length > 0)
@@ -73,8 +79,20 @@ static class Program
 			Engine.Send(words[0], words[1], words.Count == 3 ? words[2] : null);
 			return true;
 		}
+		float dx, dy;
+		if (verb == "drag" && words.Count == 3 && Number(words[0], out dx) && Number(words[1], out dy) && Number(words[2], out seconds))
+		{
+			UICamera.Drag(dx, dy, seconds);
+			resumeAt = frames + (long)Math.Ceiling(seconds * 30 - 0.001) + 1;
+			return true;
+		}
 		Console.WriteLine(Usage);
 		return true;
+	}
+
+	static bool Number(string text, out float value)
+	{
+		return float.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value);
 	}
 
 	// Splits on spaces; a word in double quotes may hold spaces.

@@ -1,7 +1,7 @@
 // Stand-in for the NGUI plug-in: widgets (UIRect, UIWidget, UILabel, UISprite, UITexture), UIRoot,
 // UICamera's touch state and event routing, NGUITools.AddChild and TweenAlpha.Begin. Nothing is
-// drawn; a label's new text is printed. UICamera.Tap is the host's tap.
-using System.Collections.Generic;
+// drawn; a label's new text is printed. UICamera.Tap and UICamera.Drag are the host's touches.
+using System.Collections;
 using UnityEngine;
 
 public class UIRect : MonoBehaviour
@@ -49,8 +49,8 @@ public class UICamera : MonoBehaviour
 {
 	public class MouseOrTouch
 	{
-		public Vector2 pos, delta;
-		public GameObject current, pressed;
+		public Vector2 pos;
+		public GameObject current;
 	}
 
 	public static MouseOrTouch currentTouch = new MouseOrTouch();
@@ -77,23 +77,56 @@ public class UICamera : MonoBehaviour
 	public static void Tap(GameObject target)
 	{
 		bool widget = target != null && target.GetComponents<UIWidget>().Length > 0;
-		GameObject receiver = widget ? target : fallThrough;
-		if (receiver == null)
-		{
-			var cam = FindObjectOfType<UICamera>();
-			if (cam == null) return;
-			receiver = cam.gameObject;
-		}
+		GameObject receiver = widget ? target : Receiver();
+		if (receiver == null) return;
 		Engine.PointerTarget = widget ? null : target;
 		currentTouch.current = target;
 		currentTouch.pos = Engine.PointerPosition;
-		currentTouch.pressed = target;
 		Engine.PointerDown = true;
 		receiver.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 		receiver.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
 		Engine.PointerDown = false;
 		receiver.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		currentTouch.current = null;
+	}
+
+	/// <summary>
+	/// The host's drag on what no widget covers (fallThrough, else the UICamera object): OnPress(true),
+	/// then for the given seconds each frame the touch moves toward the pointer + (dx, dy) pixels with
+	/// OnDrag(delta), then OnPress(false).
+	/// </summary>
+	public static void Drag(float dx, float dy, float seconds)
+	{
+		GameObject receiver = Receiver();
+		if (receiver != null) FindObjectOfType<UICamera>().StartCoroutine(Dragging(receiver, new Vector2(dx, dy), seconds));
+	}
+
+	static IEnumerator Dragging(GameObject receiver, Vector2 move, float seconds)
+	{
+		Vector2 start = Engine.PointerPosition;
+		currentTouch.current = receiver;
+		currentTouch.pos = start;
+		receiver.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		int frames = System.Math.Max(1, Mathf.CeilToInt(seconds / Engine.FrameTime - 0.001f));
+		for (int i = 1; i <= frames; i++)
+		{
+			yield return null;
+			float part = (float)i / frames;
+			Vector2 pos = new Vector2(start.x + move.x * part, start.y + move.y * part), delta = pos - currentTouch.pos;
+			currentTouch.current = receiver;
+			currentTouch.pos = pos;
+			receiver.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
+		}
+		receiver.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		currentTouch.current = null;
+	}
+
+	// What a touch that hits no widget goes to.
+	static GameObject Receiver()
+	{
+		if (fallThrough != null) return fallThrough;
+		var cam = FindObjectOfType<UICamera>();
+		return cam == null ? null : cam.gameObject;
 	}
 }
 

@@ -20,11 +20,11 @@ namespace UnityEngine
 		internal static string pendingLevel;
 		internal static int frame;
 
-		/// <summary>Lines printed for a person to follow a run (kept while Record is on).</summary>
+		/// <summary>Lines printed for a person to follow a run (kept while a test sets Record).</summary>
 		public static readonly List<string> Output = new List<string>();
 		/// <summary>Exceptions that scripts threw (the engine logs them and goes on, as Unity does).</summary>
 		public static readonly List<string> Errors = new List<string>();
-		public static bool Echo = true, Record = true;
+		public static bool Echo = true, Record;
 
 		/// <summary>Host input: the 3D object under the pointer, the pointer's screen position, the button.</summary>
 		public static GameObject PointerTarget;
@@ -91,8 +91,13 @@ namespace UnityEngine
 				later.Remove(a);
 				try { a(); } catch (Exception e) { Debug.LogException(e); }
 			}
-			foreach (MonoBehaviour mb in behaviours.ToArray())
-				if (!mb.started && mb.awoken && !mb.destroyed && mb.isActiveAndEnabled) { mb.started = true; Call(mb, "Start"); }
+			// A behaviour added during the Start pass gets its Start before the frame's Updates too.
+			for (bool any = true; any; )
+			{
+				any = false;
+				foreach (MonoBehaviour mb in behaviours.ToArray())
+					if (!mb.started && mb.awoken && !mb.destroyed && mb.isActiveAndEnabled) { mb.started = any = true; Call(mb, "Start"); }
+			}
 			Each("FixedUpdate");
 			Each("Update");
 			foreach (Coroutine co in coroutines.ToArray())

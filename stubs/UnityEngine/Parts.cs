@@ -14,7 +14,7 @@ namespace UnityEngine
 
 	public class UnityException : Exception { public UnityException(string message) : base(message) { } }
 
-	// Android's Java classes: not reached on a desktop platform.
+	// Android's Java classes: not reached on the iPhone player that the stand-in reports.
 	public class AndroidJavaClass
 	{
 		public AndroidJavaClass(string className) { throw new UnityException("no Java on this platform"); }

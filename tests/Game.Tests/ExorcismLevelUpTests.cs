@@ -15,8 +15,7 @@ public class ExorcismLevelUpTests : GameRun
 	public void TappedGhostDropsFlamesThatScore()
 	{
 		FreePlay(0, 0, true);
-		Start();
-		Run(1);
+		Start(); // the tap comes in the first frame
 		GameObject ghostObj = GameObject.FindGameObjectWithTag("ghost");
 		Assert.NotNull(ghostObj);
 		Ghost ghost = ghostObj.GetComponent<Ghost>();

@@ -24,6 +24,7 @@ public abstract class GameRun : IDisposable
 		ResetStatics();
 		Engine.Reset();
 		Engine.Echo = false;
+		Engine.Record = true;
 		UnityEngine.Random.InitState(1); // the same draws on every run
 	}
 

@@ -21,9 +21,10 @@ public class GhostRoomTests : GameRun
 		return GameObject.FindGameObjectsWithTag("ghost").Select(g => g.GetComponent<Ghost>()).ToArray();
 	}
 
+	// The ghost has had its first frame, in which it may take a step (no more than 0.15).
 	static void AssertAt(Vector3 expected, Vector3 actual)
 	{
-		Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual);
+		Assert.True(Vector3.Distance(expected, actual) < 0.2f, expected + " != " + actual);
 	}
 
 	[Fact]

@@ -5,24 +5,23 @@ using Xunit;
 public class MoveTest : GameRun
 {
 	[Fact]
-	public void ADragMovesAndTurnsThePlayerAndThePresetButtonPlacesIt()
+	public void ADragTurnsOrWalksThePlayerAndThePresetButtonPlacesIt()
 	{
 		FreePlay();
 		Start();
 		Transform player = Find("Player").transform;
 		Vector3 start = player.position;
-		Quaternion turn = player.rotation;
+		float yaw = player.eulerAngles.y;
 
-		UICamera.currentTouch.pos = new Vector2(480, 320);
-		Engine.Send("UICamera", "OnPress", "true");
-		Run(0.1f);
-		UICamera.currentTouch.pos = new Vector2(580, 420);
-		UICamera.currentTouch.current = Find("UICamera");
-		Engine.Send("UICamera", "OnDrag", null);
-		Run(1);
-		Engine.Send("UICamera", "OnPress", "false");
-		Assert.True(Vector3.Distance(start, player.position) > 0.5f);
-		Assert.NotEqual(turn, player.rotation);
+		UICamera.Drag(200, 0, 1); // sideways: a turn on the spot
+		Run(1.2f);
+		Assert.Equal(start, player.position);
+		Assert.InRange(Mathf.Repeat(player.eulerAngles.y - yaw, 360), 15, 25);
+		UICamera.Drag(0, 100, 1); // upward: a walk ahead
+		Run(1.2f);
+		Vector3 walked = player.position - start;
+		Assert.InRange(walked.magnitude, 0.5f, 1.5f);
+		Assert.True(Vector3.Angle(walked, player.forward) < 1);
 
 		Engine.Send("UICamera", "playerPosChange", null);
 		Assert.Equal(new Vector3(-2.51f, -0.851f, 14.986f), player.position);

@@ -69,12 +69,7 @@ public class ScreensItemsTests : GameRun
 		// Back to the graves, a quick drag to the left turns one page (10 units).
 		Engine.Send("UICamera", "setGhostMode", null);
 		Run(1);
-		UICamera.currentTouch.current = Find("grave01");
-		UICamera.currentTouch.pos = new Vector2(480, 300);
-		Find("UICamera").SendMessage("OnPress", true);
-		UICamera.currentTouch.pos = new Vector2(400, 300);
-		Find("UICamera").SendMessage("OnDrag", Vector2.zero);
-		Find("UICamera").SendMessage("OnPress", false);
+		UICamera.Drag(-80, 0, 0.1f);
 		Run(2);
 		Assert.Equal(-1.87f, Find("DictCamera").transform.localPosition.x, 1);
 

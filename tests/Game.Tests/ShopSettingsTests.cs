@@ -189,7 +189,7 @@ public class ShopSettingsTests : GameRun
 		Engine.Send("SettingWindow", "show", null);
 		Engine.Send("SettingWindow", "onReviewClick", null);
 		Assert.True(ReadSave().appReview);
-		Assert.Equal(1, Lines("[url]"));
+		Assert.Equal(new[] { "[url] http://example.invalid/iosreview" }, Engine.Output.Where(l => l.StartsWith("[url]")));
 		Engine.Pause(true);
 		Engine.Pause(false);
 		Run(0.5f);
@@ -198,7 +198,6 @@ public class ShopSettingsTests : GameRun
 		Assert.Equal(400, save.fire);
 		Assert.True(save.appReviewOfuda);
 		Assert.Contains(Engine.Output, l => l.Contains(MessageData.MasterByID(216).text.Replace(":", "\n")));
-		Assert.Equal("http://example.invalid/androidreview", AppStringHelper.AndroidReviewURL);
 		Assert.Empty(Engine.Errors);
 	}
 
