@@ -297,9 +297,10 @@ public class ItemUseConfirmWindow : MonoBehaviour {
 				ofudaRange = 8;
 				}
 			int ofudaId = Random.Range(1, ofudaRange + 1);
-			// The charm works for 600 seconds, until Main.Update's expiry. Ids 2, 5 and 6 act on the
-			// ghosts that come meanwhile (Ghost.ofudaEffect); 1 brings ghosts every 5 seconds, 3 and
-			// 7 give double and triple flames, 4 and 8 bring 6 and 12 charm goods (Main.mayokeGoods).
+			// The charm works for 600 seconds, until Main.Update's expiry; only 4 and 8, which bring
+			// 6 and 12 charm goods, end as soon as Main.mayokeGoods has placed them. Ids 2, 5 and 6
+			// act on the ghosts that come meanwhile (Ghost.ofudaEffect); 1 brings ghosts every 5
+			// seconds, 3 and 7 give double and triple flames.
 			Main.ofudaId = ofudaId;
 			Main.ofudaEndTime = TimeHelper.TickSec() + 600;
 			if (ofudaId == 1) { Main.ghostCommingInterval = 5; }
@@ -321,16 +322,16 @@ public class ItemUseConfirmWindow : MonoBehaviour {
 	        if (reviewedStartOfuda) {
 				messageData = MessageData.MasterByID(216);
 	        }
-				mc.show(messageData.text, messageData.speeker);
+			mc.show(messageData.text, messageData.speeker);
 
-			    while (!readedFlg) {
-			        yield return null;
-			    }
-			    readedFlg = false;
+			while (!readedFlg) {
+				yield return null;
+			}
+			readedFlg = false;
 
 
-				Main.roomActionFlg = true;
-				Destroy(gameObject);
+			Main.roomActionFlg = true;
+			Destroy(gameObject);
 		}
 
 	    public void onReaded() {

@@ -67,8 +67,7 @@ public class SettingWindow : DialogWindow {
 		UserData.SwitchBGMOnOff();
 		UserData.Save();
 		show ();
-		// Only the BGM toggle re-initializes sound; the SE and vibration toggles just save and
-		// redraw.
+		// The BGM and SE toggles re-apply the mutes; the vibration toggle just saves and redraws.
 		mainScript.SoundInitialize();
 	}
 	public void onSEClick() {
@@ -76,6 +75,7 @@ public class SettingWindow : DialogWindow {
 		UserData.SwitchSEOnOff ();
 		UserData.Save();
 		show ();
+		mainScript.SoundInitialize();
 	}
 	public void onVIBEClick() {
 		Debug.Log ("/////////////SE/////////////");
@@ -84,8 +84,11 @@ public class SettingWindow : DialogWindow {
 		show ();
 	}
 	public void onReviewClick() {
+        if (userData==null) {
+            userData = UserData.instance;
+        }
 		Application.OpenURL(AppStringHelper.ReviewURL);
-		UserData.instance.data.appReview = true;
+		userData.data.appReview = true;
 		UserData.Save();
 	}
 	public void onTutoStartClick() {

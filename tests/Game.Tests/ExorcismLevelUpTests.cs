@@ -27,6 +27,7 @@ public class ExorcismLevelUpTests : GameRun
 		Run(0.1f);
 		GameObject[] flames = GameObject.FindGameObjectsWithTag("fire");
 		Assert.Equal(GhostData.MasterByID(ghost.ghostId).heart / 10, flames.Length);
+		Assert.NotNull(Find("exo_comp(Clone)"));
 		flames[0].SendMessage("OnPress", true);
 		flames[0].SendMessage("OnPress", true);
 		Run(0.1f);
@@ -34,6 +35,8 @@ public class ExorcismLevelUpTests : GameRun
 		Assert.Equal(flames.Length - 1, GameObject.FindGameObjectsWithTag("fire").Length);
 		Assert.Equal(1, ReadSave().ghostCount[ghost.ghostId - 1]);
 		Assert.Contains(ghost.ghostId, ReadSave().debutGhostIds);
+		Run(2);
+		Assert.Null(Find("exo_comp(Clone)") ?? Find("exo_smoke(Clone)")); // the effects go away by themselves
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -42,7 +45,7 @@ public class ExorcismLevelUpTests : GameRun
 	{
 		FreePlay(0, 100, false);
 		Start();
-		GameObject sign = Find("LevelUpSign");
+		GameObject sign = Find("LevelUpsign");
 		Assert.NotNull(sign);
 		Assert.True(sign.transform.Find("Finger").gameObject.activeSelf);
 		Engine.Send("UICamera", "ShowlevelUpWindow", null);

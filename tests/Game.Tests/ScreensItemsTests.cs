@@ -77,6 +77,7 @@ public class ScreensItemsTests : GameRun
 		Engine.Send("UICamera", "setMayokeMode", null);
 		Assert.False(dict.mayokeItem2_shadow.activeSelf);
 		Assert.True(dict.mayokeItem3_shadow.activeSelf);
+		Assert.True(dict.mayokeItem2.activeSelf && !dict.mayokeItem3.activeSelf && dict.mayokeNameLabel3_close.activeSelf);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -86,8 +87,11 @@ public class ScreensItemsTests : GameRun
 	public void ExchangeSellsItemsForFire()
 	{
 		StartFreePlay(d => d.fire = 1560);
+		GameObject sign = On<UIMain>("UICamera").LevelUpSign;
+		Assert.True(sign.activeSelf);
 		Engine.Send("Controller", "toExhacge", null);
 		Run(3);
+		Assert.False(sign.activeSelf);
 		GameObject items = Find("ExchangeItem");
 		Exchange("hamaya02Click");
 		Assert.True(items.transform.Find("change_hamaya02").gameObject.activeSelf);

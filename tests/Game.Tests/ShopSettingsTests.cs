@@ -172,6 +172,7 @@ public class ShopSettingsTests : GameRun
 		Assert.True(sw.bgmOffLabel.activeSelf && !sw.bgmOnLabel.activeSelf && sw.seOffLabel.activeSelf && sw.VibeOffLabel.activeSelf);
 		Assert.All(GameObject.FindGameObjectsWithTag("BGM"), g => Assert.True(g.audio.mute));
 		Assert.True(Find("Main Camera").audio.mute);
+		Assert.All(GameObject.FindGameObjectsWithTag("door"), g => Assert.True(g.audio.mute));
 		Engine.Send("SettingWindow", "close", null);
 		Assert.False(sw.window.activeSelf);
 		Engine.Send("SettingWindow", "onTutoStartClick", null);
