@@ -94,8 +94,8 @@ public class ExorcismLevelUpTests : GameRun
 	public void FarTapMissesAndDoubledFlamesStayInTheBand()
 	{
 		FreePlay(0, 0, true);
-		Save(d => d.doubleOfuda = true);
 		Start();
+		Restore();
 		Run(1);
 		Main.fireNumFactor = 3;
 		GameObject ghostObj = GameObject.FindGameObjectWithTag("ghost");

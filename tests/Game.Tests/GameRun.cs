@@ -92,6 +92,14 @@ public abstract class GameRun : IDisposable
 		Run(0.2f);
 	}
 
+	/// <summary>The store holds the double charm (granted by the test) and the game's restore takes it up.</summary>
+	protected void Restore()
+	{
+		Soomla.Store.StoreInventory.GiveItem("zenrotro_exorcismr_twicefire", 1);
+		Engine.Send("PurchaseController", "restoreItem", null);
+		Engine.Step();
+	}
+
 	protected void Run(float seconds) { Engine.Run(seconds); }
 
 	protected GameObject Find(string name) { return GameObject.Find(name); }

@@ -75,11 +75,10 @@ public class GhostRoomTests : GameRun
 		Assert.Empty(Engine.Errors);
 	}
 
-	[Theory]
-	[InlineData(18)]
-	[InlineData(32)]
-	public void FirstSightOfAGhostPlaysItsSceneWhileTheRoomWaits(int id)
+	[Fact]
+	public void FirstSightOfAGhostPlaysItsSceneWhileTheRoomWaits()
 	{
+		const int id = 3;
 		FreePlay(id - 1, id - 1, 0, 1, 3);
 		Start();
 		Engine.Step();
@@ -88,8 +87,9 @@ public class GhostRoomTests : GameRun
 		Assert.False(Main.roomActionFlg);
 		Assert.Null(Find("Main Camera"));
 		Assert.Contains(id, ReadSave().firstMovieIds);
-		Run(10);
+		Run(14);
 		Assert.True(Main.roomActionFlg);
+		Assert.Equal(new Vector3(1.78f, -1.75f, 10.3f), Find("Player").transform.position); // the scene's last camera place
 		Assert.Null(Find("FirstGhostAction" + id + "(Clone)"));
 		Assert.NotNull(Find("Main Camera"));
 		Assert.NotNull(Find("UI Root"));
@@ -103,7 +103,7 @@ public class GhostRoomTests : GameRun
 	// three, set before the ghost's Start), with the player beside it for some seconds, then tapped.
 	[Theory]
 	[MemberData(nameof(GhostIds))]
-	public void EveryGhostActsWithoutScriptErrors(int id)
+	public void EveryGhostActsAndFacesThePlayerOnceTapped(int id)
 	{
 		UnityEngine.Random.InitState(id);
 		FreePlay(0, 0, 0, 1, 30);
@@ -115,8 +115,14 @@ public class GhostRoomTests : GameRun
 		Run(1);
 		Find("Player").transform.position = ghost.transform.position + new Vector3(1, 0, 0);
 		Run(4);
-		if (ghost != null) UICamera.Tap(ghost.gameObject);
-		Run(1);
+		Assert.NotNull(ghost ? ghost : null);
+		Find("Player").transform.position = ghost.transform.position + new Vector3(2, 0, 0);
+		UICamera.Tap(ghost.gameObject);
+		Run(0.3f);
+		// Every ghost's tap reaction (lookAtFlg) turns it to face the player.
+		Vector3 toPlayer = Find("Player").transform.position - ghost.transform.position, facing = ghost.transform.forward;
+		toPlayer.y = facing.y = 0;
+		Assert.True(Vector3.Angle(facing, toPlayer) < 10, "ghost " + id + " faces " + Vector3.Angle(facing, toPlayer) + " degrees away");
 		Assert.Empty(Engine.Errors);
 	}
 

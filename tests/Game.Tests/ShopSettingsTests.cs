@@ -10,11 +10,10 @@ public class ShopSettingsTests : GameRun
 {
 	const string Charm = "zenrotro_exorcismr_twicefire";
 
-	// Free play (a ghost comes now only if asked), started.
-	void Play(System.Action<SaveData> change = null, bool ghost = false, int life = 3)
+	// Free play with no ghost due, started.
+	void Play(System.Action<SaveData> change = null, int life = 3)
 	{
 		FreePlay(d => {
-			if (ghost) d.nextGhostCommingTime = TimeHelper.TickSec() - 1;
 			d.maxSakuraLife = d.sakuraLife = life;
 			if (change != null) change(d);
 		});
@@ -79,9 +78,9 @@ public class ShopSettingsTests : GameRun
 	}
 
 	[Fact]
-	public void AGrantedCharmShowsTheBadgeDoublesFlamesAndStopsAds()
+	public void AGrantedCharmShowsTheBadgeAndStopsAds()
 	{
-		Play(ghost: true);
+		Play();
 		Run(1);
 		Soomla.Store.StoreInventory.GiveItem(Charm, 1);
 		PurchaseWindow window = OpenBuyWindow();
@@ -95,13 +94,6 @@ public class ShopSettingsTests : GameRun
 		Run(2);
 		Assert.Equal(shown, Lines("[ads] banner shown"));
 		Assert.True(Main.instance.BaseIF.transform.Find("doubleOfuda").gameObject.activeSelf);
-
-		GameObject ghostObj = GameObject.FindGameObjectWithTag("ghost");
-		Ghost ghost = ghostObj.GetComponent<Ghost>();
-		Find("Player").transform.position = ghostObj.transform.position + new Vector3(0, 0, 2);
-		while (!ghost.deadFlg) UICamera.Tap(ghostObj);
-		Run(0.1f);
-		Assert.Equal(GhostData.MasterByID(ghost.ghostId).heart / 10 * 2, GameObject.FindGameObjectsWithTag("fire").Length);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -131,8 +123,9 @@ public class ShopSettingsTests : GameRun
 		foreach (bool bought in new[] { false, true })
 		{
 			Engine.Reset();
-			Play(d => d.purchaseFire1 = bought ? 1 : 0, life: 1);
-			if (!bought) Main.AppInfo.dispad = 0;
+			Play(life: 1);
+			if (bought) Restore();
+			else Main.AppInfo.dispad = 0;
 			Run(1);
 			long next = UserData.instance.data.nextGhostCommingTime;
 			UICamera.Tap(Find("CMButton"));

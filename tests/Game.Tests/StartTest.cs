@@ -34,7 +34,7 @@ public class StartTest : GameRun
 	}
 
 	[Fact]
-	public void AnEarlyOrIncompleteSaveRestartsTheStoryAndABrokenOneFailsToLoad()
+	public void AnEarlyIncompleteOrBrokenSaveRestartsTheStory()
 	{
 		foreach (int[] ghostCount in new[] { new int[35], null })
 		{
@@ -44,8 +44,11 @@ public class StartTest : GameRun
 			Assert.Equal(1, ReadSave().tutoProgress);
 			Assert.Equal(0, ReadSave().level);
 		}
+		Engine.Reset();
 		File.WriteAllText(Path.Combine(DataDir, "userdata.dat"), "not a save");
-		Assert.ThrowsAny<Exception>(() => UserData.Load());
+		Start();
+		Assert.Contains("********** userData.Load Failed ***********", Engine.Output);
+		Assert.Equal(1, ReadSave().tutoProgress);
 		Assert.Empty(Engine.Errors);
 	}
 
