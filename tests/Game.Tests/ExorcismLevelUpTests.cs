@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -36,7 +35,7 @@ public class ExorcismLevelUpTests : GameRun
 		Assert.Equal(1, ReadSave().ghostCount[ghost.ghostId - 1]);
 		Assert.Contains(ghost.ghostId, ReadSave().debutGhostIds);
 		Run(2);
-		Assert.Null(Find("exo_comp(Clone)") ?? Find("exo_smoke(Clone)")); // the effects go away by themselves
+		Assert.Null(Find("exo_comp(Clone)") ?? Find("exo_smoke(Clone)"));
 		Assert.Empty(Engine.Errors);
 	}
 

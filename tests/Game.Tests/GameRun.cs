@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 using UnityEngine;
@@ -52,7 +53,7 @@ public abstract class GameRun : IDisposable
 		call.Invoke(null, null);
 	}
 
-	/// <summary>Writes a save before the start: the change is made on UserData.instance.data, then saved.</summary>
+	/// <summary>Writes a save before the start: a change to UserData.instance.data, saved.</summary>
 	protected void Save(Action<SaveData> change)
 	{
 		change(UserData.instance.data);
@@ -92,13 +93,15 @@ public abstract class GameRun : IDisposable
 		Run(0.2f);
 	}
 
-	/// <summary>The store holds the double charm (granted by the test) and the game's restore takes it up.</summary>
+	/// <summary>The test grants the double charm in the store; the game's restore takes it up.</summary>
 	protected void Restore()
 	{
 		Soomla.Store.StoreInventory.GiveItem("zenrotro_exorcismr_twicefire", 1);
 		Engine.Send("PurchaseController", "restoreItem", null);
 		Engine.Step();
 	}
+
+	protected int Lines(string start) { return Engine.Output.Count(l => l.StartsWith(start)); }
 
 	protected void Run(float seconds) { Engine.Run(seconds); }
 

@@ -21,7 +21,7 @@ public class GhostRoomTests : GameRun
 		return GameObject.FindGameObjectsWithTag("ghost").Select(g => g.GetComponent<Ghost>()).ToArray();
 	}
 
-	// The ghost has had its first frame, in which it may take a step (no more than 0.15).
+	// The ghost may have taken its first frame's step (up to 0.15).
 	static void AssertAt(Vector3 expected, Vector3 actual)
 	{
 		Assert.True(Vector3.Distance(expected, actual) < 0.2f, expected + " != " + actual);
@@ -89,7 +89,7 @@ public class GhostRoomTests : GameRun
 		Assert.Contains(id, ReadSave().firstMovieIds);
 		Run(14);
 		Assert.True(Main.roomActionFlg);
-		Assert.Equal(new Vector3(1.78f, -1.75f, 10.3f), Find("Player").transform.position); // the scene's last camera place
+		Assert.Equal(new Vector3(1.78f, -1.75f, 10.3f), Find("Player").transform.position); // the scene's end
 		Assert.Null(Find("FirstGhostAction" + id + "(Clone)"));
 		Assert.NotNull(Find("Main Camera"));
 		Assert.NotNull(Find("UI Root"));
@@ -99,8 +99,7 @@ public class GhostRoomTests : GameRun
 
 	public static IEnumerable<object[]> GhostIds() { return Enumerable.Range(1, 35).Select(id => new object[] { id }); }
 
-	// Each ghost, known and come as a surprise (the flag that loadAndInRoomGhost draws one time in
-	// three, set before the ghost's Start), with the player beside it for some seconds, then tapped.
+	// Each known ghost come as a surprise (set before its Start), the player beside it a while, then a tap.
 	[Theory]
 	[MemberData(nameof(GhostIds))]
 	public void EveryGhostActsAndFacesThePlayerOnceTapped(int id)
@@ -119,10 +118,10 @@ public class GhostRoomTests : GameRun
 		Find("Player").transform.position = ghost.transform.position + new Vector3(2, 0, 0);
 		UICamera.Tap(ghost.gameObject);
 		Run(0.3f);
-		// Every ghost's tap reaction (lookAtFlg) turns it to face the player.
+		// the tap reaction of every ghost (lookAtFlg)
 		Vector3 toPlayer = Find("Player").transform.position - ghost.transform.position, facing = ghost.transform.forward;
 		toPlayer.y = facing.y = 0;
-		Assert.True(Vector3.Angle(facing, toPlayer) < 10, "ghost " + id + " faces " + Vector3.Angle(facing, toPlayer) + " degrees away");
+		Assert.InRange(Vector3.Angle(facing, toPlayer), 0, 10);
 		Assert.Empty(Engine.Errors);
 	}
 

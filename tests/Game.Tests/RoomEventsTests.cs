@@ -6,8 +6,6 @@ using Xunit;
 // J9 heal items, J11 charms, J12 phenomena, J13 room props: free play in the Main scene.
 public class RoomEventsTests : GameRun
 {
-	int Lines(string start) { return Engine.Output.Count(l => l.StartsWith(start)); }
-
 	// The player walks (CharacterController.Move, on the floor) to the object.
 	void WalkTo(GameObject obj)
 	{

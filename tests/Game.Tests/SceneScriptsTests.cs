@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -6,8 +5,6 @@ using Xunit;
 public class SceneScriptsTests : GameRun
 {
 	static T Place<T>(string name, params System.Type[] parts) where T : Component { return new GameObject(name, parts).AddComponent<T>(); }
-
-	int Lines(string line) { return Engine.Output.Count(l => l == line); }
 
 	[Fact]
 	public void AHeldPointerWalksAndAClickOnTheDictionaryLoadsMain()

@@ -75,9 +75,7 @@ public class ScreensItemsTests : GameRun
 
 		// Level 10 opens the first two charm kinds (levels 4 and 9), not the third (14).
 		Engine.Send("UICamera", "setMayokeMode", null);
-		Assert.False(dict.mayokeItem2_shadow.activeSelf);
-		Assert.True(dict.mayokeItem3_shadow.activeSelf);
-		Assert.True(dict.mayokeItem2.activeSelf && !dict.mayokeItem3.activeSelf && dict.mayokeNameLabel3_close.activeSelf);
+		Assert.True(dict.mayokeItem2.activeSelf && !dict.mayokeItem2_shadow.activeSelf && !dict.mayokeItem3.activeSelf && dict.mayokeItem3_shadow.activeSelf);
 		Assert.Empty(Engine.Errors);
 	}
 

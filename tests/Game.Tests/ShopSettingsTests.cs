@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -27,8 +26,6 @@ public class ShopSettingsTests : GameRun
 		CultureInfo.CurrentUICulture = new CultureInfo(culture);
 		try { body(); } finally { CultureInfo.CurrentUICulture = was; }
 	}
-
-	int Lines(string start) { return Engine.Output.Count(l => l.StartsWith(start)); }
 
 	PurchaseWindow OpenBuyWindow()
 	{
@@ -183,7 +180,7 @@ public class ShopSettingsTests : GameRun
 		Engine.Send("SettingWindow", "show", null);
 		Engine.Send("SettingWindow", "onReviewClick", null);
 		Assert.True(ReadSave().appReview);
-		Assert.Equal(new[] { "[url] http://example.invalid/iosreview" }, Engine.Output.Where(l => l.StartsWith("[url]")));
+		Assert.Equal(1, Lines("[url] http://example.invalid/iosreview"));
 		Engine.Pause(true);
 		Engine.Pause(false);
 		Run(0.5f);

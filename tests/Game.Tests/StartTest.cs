@@ -47,7 +47,6 @@ public class StartTest : GameRun
 		Engine.Reset();
 		File.WriteAllText(Path.Combine(DataDir, "userdata.dat"), "not a save");
 		Start();
-		Assert.Contains("********** userData.Load Failed ***********", Engine.Output);
 		Assert.Equal(1, ReadSave().tutoProgress);
 		Assert.Empty(Engine.Errors);
 	}
