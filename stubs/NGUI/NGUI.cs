@@ -13,14 +13,12 @@ public class UIRect : MonoBehaviour
 
 public class UIWidget : UIRect
 {
-	public Color color = Color.white;
 	public int depth, width = 100, height = 100;
 }
 
 public class UILabel : UIWidget
 {
 	string content = "";
-	public int fontSize = 16;
 	public string text
 	{
 		get { return content; }
@@ -132,14 +130,6 @@ public class UICamera : MonoBehaviour
 
 public static class NGUITools
 {
-	public static GameObject AddChild(GameObject parent)
-	{
-		var go = new GameObject("GameObject");
-		go.transform.SetParent(parent.transform, false);
-		go.layer = parent.layer;
-		return go;
-	}
-
 	public static GameObject AddChild(GameObject parent, GameObject prefab)
 	{
 		var go = (GameObject)Object.Instantiate(prefab);

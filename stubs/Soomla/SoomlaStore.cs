@@ -54,11 +54,6 @@ namespace Soomla.Store {
 
     public static void BuyItem(string itemId) {
       var pvi = SoomlaStore.Find(itemId);
-      if (pvi == null) {
-        Debug.Log("[store] purchase failed, unknown item: " + itemId);
-        Engine.Later(() => StoreEvents.UnexpectedErrorInStore("unknown item: " + itemId));
-        return;
-      }
       Debug.Log("[store] purchase started: " + itemId);
       Engine.Later(() => {
         StoreEvents.MarketPurchaseStarted(pvi);

@@ -28,7 +28,6 @@ namespace Soomla.Store {
     internal static void SoomlaStoreInitialized() { OnSoomlaStoreInitialized?.Invoke(); }
     internal static void MarketPurchaseStarted(PurchasableVirtualItem pvi) { OnMarketPurchaseStarted?.Invoke(pvi); }
     internal static void MarketPurchaseCancelled(PurchasableVirtualItem pvi) { OnMarketPurchaseCancelled?.Invoke(pvi); }
-    internal static void UnexpectedErrorInStore(string message) { OnUnexpectedErrorInStore?.Invoke(message); }
     internal static void RestoreTransactionsStarted() { OnRestoreTransactionsStarted?.Invoke(); }
     internal static void RestoreTransactionsFinished(bool success) { OnRestoreTransactionsFinished?.Invoke(success); }
     internal static void GoodBalanceChanged(VirtualGood good, int balance, int amountAdded) {

@@ -83,7 +83,6 @@ namespace UnityEngine
 		{
 			frame++;
 			Time.time += FrameTime;
-			Time.frameCount = frame;
 			// The button went down since the last frame: GetMouseButtonDown for this frame.
 			if (PointerDown != pointerWasDown) { pointerWasDown = PointerDown; if (PointerDown) pointerDownFrame = frame; }
 			foreach (Action a in later.ToArray())

@@ -40,14 +40,12 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Color color = Color.white;
-		public Texture mainTexture;
 		public Vector2 mainTextureOffset;
 		public bool HasProperty(string property) { return property == "_Color" || property == "_MainTex"; }
 	}
 
 	public class Camera : Behaviour
 	{
-		public float depth;
 		public static Camera main
 		{
 			get
@@ -64,13 +62,12 @@ namespace UnityEngine
 	public class Light : Behaviour
 	{
 		public float intensity = 1, range = 10;
-		public Color color = Color.white;
 	}
 
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool mute, loop;
+		public bool mute;
 		public void Play()
 		{
 			if (!mute) Engine.Print("[sound] " + (clip == null ? "(no clip)" : clip.name) + " on " + name);
@@ -87,8 +84,6 @@ namespace UnityEngine
 		internal override void ResetClone() { if (mat != null) mat = (Material)mat.CloneShallow(); }
 	}
 
-	public class MeshRenderer : Renderer { }
-
 	public class Collider : Component
 	{
 		public bool enabled = true, isTrigger;
@@ -96,7 +91,7 @@ namespace UnityEngine
 		internal virtual float reach { get { return 1f; } }
 	}
 
-	public class BoxCollider : Collider { public Vector3 center, size = Vector3.one; }
+	public class BoxCollider : Collider { }
 	public class SphereCollider : Collider
 	{
 		public Vector3 center; public float radius = 0.5f;
@@ -104,24 +99,20 @@ namespace UnityEngine
 	}
 	public class CapsuleCollider : Collider
 	{
-		public Vector3 center; public float radius = 0.5f, height = 2; public int direction = 1;
+		public Vector3 center; public float radius = 0.5f, height = 2;
 		internal override float reach { get { return radius + 0.5f; } }
 	}
-
-	[Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 
 	// Moves its transform; a trigger collider that it comes within reach of (from the capsule's axis)
 	// gets OnTriggerEnter.
 	public class CharacterController : Collider
 	{
 		public Vector3 center; public float radius = 0.5f, height = 2;
-		public Vector3 velocity;
 		readonly HashSet<Collider> inside = new HashSet<Collider>();
 
-		public CollisionFlags Move(Vector3 motion)
+		public void Move(Vector3 motion)
 		{
 			transform.position += motion;
-			velocity = motion / Time.deltaTime;
 			foreach (GameObject g in Engine.objects.ToArray())
 			{
 				if (g == gameObject || !g.activeInHierarchy) continue;
@@ -137,7 +128,6 @@ namespace UnityEngine
 					else if (!near) inside.Remove(trigger);
 				}
 			}
-			return CollisionFlags.Below;
 		}
 	}
 
@@ -145,8 +135,6 @@ namespace UnityEngine
 	{
 		string content = "";
 		public string text { get { return content; } set { content = value; Engine.Print("[text] " + name + ": " + value); } }
-		public Color color = Color.white;
-		public int fontSize;
 	}
 
 	public struct AnimatorStateInfo
@@ -160,7 +148,6 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 		string state = "";
-		public float speed = 1;
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { stateName = state }; }
@@ -190,14 +177,12 @@ namespace UnityEngine
 	// request fails. Nothing goes to the network.
 	public class WWW
 	{
-		public readonly string url;
 		readonly byte[] data;
 		public string error { get; private set; }
 		public bool isDone { get { return true; } }
 
 		public WWW(string url)
 		{
-			this.url = url;
 			var uri = new Uri(url);
 			string file = Path.Combine(AppContext.BaseDirectory, "www", uri.Host, uri.AbsolutePath.TrimStart('/'));
 			if (Engine.Offline) error = "Could not resolve host: " + uri.Host;

@@ -11,12 +11,12 @@ public class MoveTest : GameRun
 		Start();
 		Transform player = Find("Player").transform;
 		Vector3 start = player.position;
-		float yaw = player.eulerAngles.y;
+		Vector3 ahead = player.forward;
 
 		UICamera.Drag(200, 0, 1); // sideways: a turn on the spot
 		Run(1.2f);
 		Assert.Equal(start, player.position);
-		Assert.InRange(Mathf.Repeat(player.eulerAngles.y - yaw, 360), 15, 25);
+		Assert.InRange(Vector3.Angle(ahead, player.forward), 15, 25);
 		UICamera.Drag(0, 100, 1); // upward: a walk ahead
 		Run(1.2f);
 		Vector3 walked = player.position - start;
