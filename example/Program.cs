@@ -58,7 +58,7 @@ static class Program
 		if (verb == "quit") return false;
 		if (verb == "wait" && Number(rest, out seconds))
 		{
-			resumeAt = frames + (long)Math.Ceiling(seconds * 30 - 0.001);
+			resumeAt = frames + Frames(seconds);
 			return true;
 		}
 		if (verb == "leave" || verb == "back")
@@ -83,12 +83,14 @@ static class Program
 		if (verb == "drag" && words.Count == 3 && Number(words[0], out dx) && Number(words[1], out dy) && Number(words[2], out seconds))
 		{
 			UICamera.Drag(dx, dy, seconds);
-			resumeAt = frames + (long)Math.Ceiling(seconds * 30 - 0.001) + 1;
+			resumeAt = frames + Frames(seconds) + 1;
 			return true;
 		}
 		Console.WriteLine(Usage);
 		return true;
 	}
+
+	static long Frames(float seconds) { return (long)Math.Ceiling(seconds * 30 - 0.001); }
 
 	static bool Number(string text, out float value)
 	{

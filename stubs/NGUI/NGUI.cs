@@ -111,7 +111,6 @@ public class UICamera : MonoBehaviour
 			yield return null;
 			float part = (float)i / frames;
 			Vector2 pos = new Vector2(start.x + move.x * part, start.y + move.y * part), delta = pos - currentTouch.pos;
-			currentTouch.current = receiver;
 			currentTouch.pos = pos;
 			receiver.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
 		}
