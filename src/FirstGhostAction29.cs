@@ -82,9 +82,10 @@ public class FirstGhostAction29 : MonoBehaviour {
             StartCoroutine(dispJUON(juonObj));
             yield return new WaitForSeconds(Random.Range(0.0f, 0.5f));
         }
-        yield return null;
+        // The last word's fade takes 2 seconds; it ends before the scene object, and with it the
+        // fade coroutines, goes.
+        yield return new WaitForSeconds(2f);
 
-        // Words still fading keep running after this, on their own coroutines.
         con.transform.position = movieCamera.transform.position;
         con.transform.rotation = movieCamera.transform.rotation;
         SeSamurai.audio.Stop();

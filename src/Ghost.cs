@@ -220,7 +220,7 @@ public class Ghost : MonoBehaviour
 			this.changeActObject("skeleton-1");
 			nearPoint = -0.8f;
 		}
-		base.transform.Translate(foward * nearPoint);
+		base.transform.Translate(foward * nearPoint, Space.World);
 		base.transform.LookAt(new Vector3(this.con.transform.position.x, this.con.transform.position.y, this.con.transform.position.z));
 		this.audio.clip = (AudioClip)Resources.Load("Sound/dareda", typeof(AudioClip));
 		if (this.ghostId == 5)

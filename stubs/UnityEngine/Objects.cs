@@ -9,7 +9,7 @@ using System.Reflection;
 namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	internal enum Space { World, Self }
+	public enum Space { World, Self }
 
 	public class Object
 	{
@@ -321,7 +321,7 @@ namespace UnityEngine
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
 		public void Translate(Vector3 t) { Translate(t, Space.Self); }
-		internal void Translate(Vector3 t, Space space) { position += space == Space.Self ? TransformDirection(t) : t; }
+		public void Translate(Vector3 t, Space space) { position += space == Space.Self ? TransformDirection(t) : t; }
 		public void Rotate(Vector3 euler) { Rotate(euler, Space.Self); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
 		internal void Rotate(Vector3 euler, Space space)

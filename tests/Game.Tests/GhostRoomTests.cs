@@ -75,10 +75,13 @@ public class GhostRoomTests : GameRun
 		Assert.Empty(Engine.Errors);
 	}
 
-	[Fact]
-	public void FirstSightOfAGhostPlaysItsSceneWhileTheRoomWaits()
+	// Scene 3 moves its camera to the given place; scene 29's camera stays where it stands, and the
+	// words it shows are all gone by its end.
+	[Theory]
+	[InlineData(3, 14, 1.78f, -1.75f, 10.3f)]
+	[InlineData(29, 22, 0f, 0f, 0f)]
+	public void FirstSightOfAGhostPlaysItsSceneWhileTheRoomWaits(int id, float seconds, float x, float y, float z)
 	{
-		const int id = 3;
 		FreePlay(id - 1, id - 1, 0, 1, 3);
 		Start();
 		Engine.Step();
@@ -87,10 +90,11 @@ public class GhostRoomTests : GameRun
 		Assert.False(Main.roomActionFlg);
 		Assert.Null(Find("Main Camera"));
 		Assert.Contains(id, ReadSave().firstMovieIds);
-		Run(14);
+		Run(seconds);
 		Assert.True(Main.roomActionFlg);
-		Assert.Equal(new Vector3(1.78f, -1.75f, 10.3f), Find("Player").transform.position); // the scene's end
+		Assert.Equal(new Vector3(x, y, z), Find("Player").transform.position); // the scene's end
 		Assert.Null(Find("FirstGhostAction" + id + "(Clone)"));
+		Assert.Equal(0, Find("Word_Camera").transform.childCount);
 		Assert.NotNull(Find("Main Camera"));
 		Assert.NotNull(Find("UI Root"));
 		Assert.NotNull(Find("ItemCamera"));
@@ -99,19 +103,27 @@ public class GhostRoomTests : GameRun
 
 	public static IEnumerable<object[]> GhostIds() { return Enumerable.Range(1, 35).Select(id => new object[] { id }); }
 
-	// Each known ghost come as a surprise (set before its Start), the player beside it a while, then a tap.
+	// Each known ghost comes in a second as a surprise (set before its Start, in the next frame), the
+	// player beside it a while, then a tap.
 	[Theory]
 	[MemberData(nameof(GhostIds))]
 	public void EveryGhostActsAndFacesThePlayerOnceTapped(int id)
 	{
 		UnityEngine.Random.InitState(id);
-		FreePlay(0, 0, 0, 1, 30);
+		FreePlay(0, 0, 0, -3600, 30);
 		Save(d => { d.debutGhostIds = new List<int> { id }; d.firstMovieIds = new List<int> { id }; });
 		Start();
+		UserData.instance.data.nextGhostCommingTime = TimeHelper.TickSec() - 1;
+		for (int i = 0; i < 40 && Ghosts().Length == 0; i++) Engine.Step();
 		Ghost ghost = Ghosts().Single();
 		Assert.Equal(id, ghost.ghostId);
 		ghost.surpriseFlg = true;
 		Run(1);
+		if (id == 5 || id == 10 || id == 18 || id == 28) // these come up behind the player
+		{
+			Transform player = Find("Player").transform;
+			Assert.InRange(Vector3.Angle(ghost.transform.position - player.position, player.forward), 90, 180);
+		}
 		Find("Player").transform.position = ghost.transform.position + new Vector3(1, 0, 0);
 		Run(4);
 		Assert.NotNull(ghost ? ghost : null);
