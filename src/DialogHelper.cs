@@ -22,10 +22,10 @@ public class DialogHelper : ScriptableObject {
   {
     DialogManager.Instance.SetLabel(ok, cancel, ok);
 
-    // target receives sendmsg for either button, since the bool is not checked.
+    // target receives sendmsg only when the ok button is pressed.
     DialogManager.Instance.ShowSelectDialog(title, msg, (bool obj) =>
       {
-        if (target != null) {
+        if (obj && target != null) {
           target.SendMessage(sendmsg);
         }
 

@@ -1,11 +1,12 @@
 // Stand-in for the phone's native dialog plug-in: prints the dialog's title, message and
-// button(s) and answers OK at once.
+// button(s) and answers OK at once (cancel in a select dialog when a test sets Cancel).
 using System;
 using UnityEngine;
 
 public class DialogManager {
   public static readonly DialogManager Instance = new DialogManager();
 
+  public bool Cancel;
   private string decideLabel = "OK";
   private string cancelLabel = "Cancel";
   private string closeLabel = "OK";
@@ -22,7 +23,7 @@ public class DialogManager {
   }
 
   public void ShowSelectDialog(string title, string message, Action<bool> callback) {
-    Debug.Log("[dialog] " + title + ": " + message + " [" + decideLabel + " / " + cancelLabel + "] -> " + decideLabel);
-    callback?.Invoke(true);
+    Debug.Log("[dialog] " + title + ": " + message + " [" + decideLabel + " / " + cancelLabel + "] -> " + (Cancel ? cancelLabel : decideLabel));
+    callback?.Invoke(!Cancel);
   }
 }

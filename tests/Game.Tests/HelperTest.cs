@@ -28,6 +28,10 @@ public class HelperTest : GameRun
 		DialogHelper.Show("message", "title");
 		Assert.Contains(Engine.Output, l => l.StartsWith("[dialog] title: message"));
 		GameObject help = Find("HelpWindow");
+		DialogManager.Instance.Cancel = true;
+		DialogHelper.YesNo("sure?", "help", help, "show");
+		DialogManager.Instance.Cancel = false;
+		Assert.False(help.transform.Find("window").gameObject.activeSelf);
 		DialogHelper.YesNo("sure?", "help", help, "show");
 		Assert.True(help.transform.Find("window").gameObject.activeSelf);
 		Assert.Empty(Engine.Errors);
