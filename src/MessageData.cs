@@ -5,7 +5,7 @@ using LitJson;
 /// <summary>
 /// Dialogue row. MasterByID matches on id alone, so sceneId takes no part in lookups.
 /// </summary>
-public class MessageData : MonoBehaviour {
+public class MessageData {
 	
   public static MessageData[] Masters;
   public int sceneId;
