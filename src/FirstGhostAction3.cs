@@ -67,11 +67,10 @@ public class FirstGhostAction3 : MonoBehaviour {
 		}
 		yield return new WaitForSeconds(3.0f);
 		
-		// Ghost3 is already inactive here, so moving it only sets where it will appear if
-		// reactivated later.
+		// The second ghost is shown in its attacking pose.
 		Ghost3_2.SetActive(true);
-		Ghost3.transform.position = new Vector3(1.17f, -4.38f, 9.75f);
-		Ghost3.transform.eulerAngles = new Vector3(0,61.5f, 0);
+		Ghost3_2.transform.position = new Vector3(1.17f, -4.38f, 9.75f);
+		Ghost3_2.transform.eulerAngles = new Vector3(0,61.5f, 0);
 
 		
 		if(UserData.instance.data.SEOn){

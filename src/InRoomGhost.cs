@@ -51,14 +51,16 @@ public class InRoomGhost : ScriptableObject {
 			    continue;
 			  
 			  posNo = ghostData.randPos [rand];
-			  if (usePos.Contains(posNo))
+			  if (usePos.Contains(posNo)) {
+				  posNo = 0;
 				  continue;
+			  }
 			  
 			  break;
 		  }
 		  
-		  // Still 0 means no pick hit a nonzero entry, so the first nonzero one is taken without
-		  // checking whether it is in use.
+		  // Still 0 means no pick hit a free nonzero entry, so the first nonzero one is taken
+		  // without checking whether it is in use.
 		  if (posNo == 0) {
 			  for (int i = 0; i < 45; i++) {
 			    if (ghostData.randPos [i] == 0)

@@ -204,7 +204,9 @@ public class ItemUseConfirmWindow : MonoBehaviour {
 			messageData = MessageData.MasterByID(192);
 			mc.show(messageData.text, messageData.speeker);
 
-		    // Waits until MessageController reports the message as read through onReaded.
+		    // Waits until MessageController reports the message as read through onReaded; the pay
+		    // prompt's read is cleared first.
+		    readedFlg = false;
 		    while (!readedFlg) {
 		        yield return null;
 		    }
@@ -333,6 +335,13 @@ public class ItemUseConfirmWindow : MonoBehaviour {
 			Main.roomActionFlg = true;
 			Destroy(gameObject);
 		}
+
+	    // The message controller outlives the window, so the handler goes with the window.
+	    void OnDestroy() {
+	        if (mc != null) {
+	            mc.onReaded -= onReaded;
+	        }
+	    }
 
 	    public void onReaded() {
 	        Debug.Log("################ onReaded ##############");

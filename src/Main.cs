@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
+using System.Linq;
 using LitJson;
 
 public class Main : MonoBehaviour
@@ -544,7 +545,7 @@ public class Main : MonoBehaviour
 
                    if(InRoomGhost.inRoomGhostList.Count < userData.getMaxGhost()){
                     
-                      for(int i=0; i < (userData.getMaxGhost() - InRoomGhost.inRoomGhostList.Count); i++ ){
+                      for(int i=0, missing = userData.getMaxGhost() - InRoomGhost.inRoomGhostList.Count; i < missing; i++ ){
                         InRoomGhost ghost = new InRoomGhost();
                         InRoomGhost.inRoomGhostList.Add(ghost);
                       }
@@ -1294,7 +1295,7 @@ public class Main : MonoBehaviour
 		{
 				GameObject[] bgm = GameObject.FindGameObjectsWithTag ("BGM");
 				GameObject[] soundEffect = GameObject.FindGameObjectsWithTag ("SoundEffect");
-				soundEffect = GameObject.FindGameObjectsWithTag ("door");
+				soundEffect = soundEffect.Concat (GameObject.FindGameObjectsWithTag ("door")).ToArray ();
 				foreach (GameObject sb in bgm) {
 						sb.audio.mute = !userData.data.BGMOn;
 				}

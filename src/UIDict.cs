@@ -159,7 +159,7 @@ public class UIDict : MonoBehaviour {
     userData = UserData.instance;
 
 
-    for (int i = 1; i <= 35; i++) {
+    for (int i = 1; i <= 36; i++) {
       Destroy(GameObject.Find("ghost_dict_ghostid_" + i));
       Destroy(GameObject.Find("ghost_dict_" + i));
       Destroy(GameObject.Find("ghost_dict_ghostname_" + i));
@@ -383,7 +383,7 @@ public class UIDict : MonoBehaviour {
           // ghostId stays 0 and only opens detail when 0 is in the found list.
           ghostId = int.Parse(o.name.Substring(5));
         }
-        catch (UnityException) {
+        catch (System.FormatException) {
         }
       }
       Debug.Log("GhostID:" + ghostId);

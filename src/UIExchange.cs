@@ -37,7 +37,7 @@ public class UIExchange : MonoBehaviour
 
     /// <summary>
     /// Shows only the navigation buttons and the exchange title and items. It hides the dictionary
-    /// parts and the arrow confirm panels left over from another screen.
+    /// parts and the confirm panels left over from another screen.
     /// </summary>
     public void baseIFSetting() {
         GameObject baseIF = GameObjectUtil.getGameObject(base.gameObject, "BaseIF");
@@ -69,6 +69,9 @@ public class UIExchange : MonoBehaviour
         GameObjectUtil.setActive(exchangeItem, "change_hamaya01", false);
         GameObjectUtil.setActive(exchangeItem, "change_hamaya02", false);
         GameObjectUtil.setActive(exchangeItem, "change_hamaya03", false);
+        GameObjectUtil.setActive(exchangeItem, "change_fuda01", false);
+        GameObjectUtil.setActive(exchangeItem, "change_fuda02", false);
+        GameObjectUtil.setActive(exchangeItem, "change_fuda03", false);
         this.MessageExchange.SetActive(true);
         return;
     }
