@@ -70,7 +70,7 @@ public class AdsController : MonoBehaviour {
 		return Main.AppInfo != null && Main.AppInfo.dispad == 1 && !UserData.purchaseHistory();
 	}
 
-	// An interstitial can be shown only once, so a new one is loaded after each close.
+	// An interstitial can be shown only once, so it is released and a new one is loaded after each close.
 	private void loadInterstitial() {
 		interstitial = new InterstitialAd(ADMOB_UNIT_INTERSTITIAL);
 		interstitial.AdClosed += HandleInterstitialClosed;
@@ -78,6 +78,7 @@ public class AdsController : MonoBehaviour {
 	}
 
 	public void HandleInterstitialClosed(object sender, EventArgs args) {
+		interstitial.Destroy();
 		loadInterstitial();
 	}
 }

@@ -22,10 +22,11 @@ public class DeviceHelper : ScriptableObject {
 
     if (_platform == RuntimePlatform.Android)
     {
-      AndroidJavaClass localAndroidJavaClass = new AndroidJavaClass("android.os.Build");
-      string vendor = localAndroidJavaClass.GetStatic<string>("MANUFACTURER");
-      // Exact, case-sensitive match on the reported manufacturer.
-      _isKindle = vendor == "Amazon";
+      using (AndroidJavaClass localAndroidJavaClass = new AndroidJavaClass("android.os.Build")) {
+        string vendor = localAndroidJavaClass.GetStatic<string>("MANUFACTURER");
+        // Exact, case-sensitive match on the reported manufacturer.
+        _isKindle = vendor == "Amazon";
+      }
     }
   }
 

@@ -96,7 +96,9 @@ public class OnClickAds : MonoBehaviour {
   public void HandleInterstitialClosed(object sender, EventArgs args)
   {
     print("HandleInterstitialClosed event received");
-	// An interstitial can be shown only once, so a new one is requested after each close.
+	// An interstitial can be shown only once, so it is released and a new one is requested after
+	// each close.
+	admobAd.Destroy();
 	loadAdmob();
   }
 

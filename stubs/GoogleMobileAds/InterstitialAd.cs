@@ -40,6 +40,11 @@ namespace GoogleMobileAds.Api {
       AdClosing?.Invoke(this, EventArgs.Empty);
       AdClosed?.Invoke(this, EventArgs.Empty);
     }
+
+    // Releases the ad: it is not shown any more.
+    public void Destroy() {
+      loaded = false;
+    }
   }
 
   public class AdFailedToLoadEventArgs : EventArgs {

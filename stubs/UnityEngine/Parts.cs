@@ -15,10 +15,11 @@ namespace UnityEngine
 	public class UnityException : Exception { public UnityException(string message) : base(message) { } }
 
 	// Android's Java classes: not reached on the iPhone player that the stand-in reports.
-	public class AndroidJavaClass
+	public class AndroidJavaClass : IDisposable
 	{
 		public AndroidJavaClass(string className) { throw new UnityException("no Java on this platform"); }
 		public T GetStatic<T>(string fieldName) { return default(T); }
+		public void Dispose() { }
 	}
 
 	public class TextAsset : Object
