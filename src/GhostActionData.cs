@@ -45,6 +45,12 @@ public class GhostActionData {
     return GhostActionData.Masters.Where(m => m.id == id).FirstOrDefault();
   }
 
+  // A ghost's own copy of its row: its actions switch flags on it, and the shared row stays as loaded.
+  public GhostActionData Clone()
+  {
+    return (GhostActionData)MemberwiseClone();
+  }
+
   public GhostActionData GetNext()
   {
     // Finds the next row by ascending id, not by file order. Returns null after the highest id.

@@ -19,6 +19,8 @@ public class InRoomGhost : ScriptableObject {
     /// raised to follow it.
     /// </summary>
     public void loadGhost(GhostData ghostData, GhostActionData ghostActionData,bool newGhost,bool surpriseFlg){
+        // The slot's spot is chosen anew for each ghost; a new ghost has none unless it is ghost 2.
+        posNo = 0;
         GameObject emp = (GameObject)Resources.Load("Ghost/Ghost");
         ghostObj = (GameObject)GameObject.Instantiate(emp);
         GameObject model = (GameObject)Resources.Load("Ghost/" + ghostData.prefabId1);
@@ -90,7 +92,7 @@ public class InRoomGhost : ScriptableObject {
         ghost.ghostId = ghostData.id;
 		ghost.newGhost = newGhost;
         ghost.ghostData = ghostData;
-        ghost.ghostActionData = ghostActionData;
+        ghost.ghostActionData = ghostActionData.Clone();
         ghost.defaultGhostModelName = modelObj.name;
         ghost.initAction();
         ghost.surpriseFlg = surpriseFlg;

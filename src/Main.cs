@@ -374,6 +374,9 @@ public class Main : MonoBehaviour
 						}
 						userData.data.inRoomGhostCount = ghostCtn;
 						UserData.Save ();
+				} else {
+						// Mid-story no ghost is loaded, so the room holds only the ones placed above.
+						userData.data.inRoomGhostCount = ghostCtn;
 				}
 
 				userData.data.sakuraLife = userData.data.maxSakuraLife;

@@ -59,6 +59,21 @@ public class GhostRoomTests : GameRun
 	}
 
 	[Fact]
+	public void AfterAStartInTheStoryTheRoomFillsAgain()
+	{
+		FreePlay(5, 6, 2, 3600, 3);
+		Save(d => d.tutoProgress = 851); // the charm-expired lines, two ghosts in the room when the game closed
+		Start();
+		Assert.Empty(Ghosts());
+		Read("MessageArea");
+		Assert.Equal(999, UserData.instance.data.tutoProgress);
+		UserData.instance.data.nextGhostCommingTime = TimeHelper.TickSec() - 1;
+		Run(1.1f);
+		Assert.Single(Ghosts());
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void NewGhostPresentAtDeathComesBackAtItsDebutPlace()
 	{
 		FreePlay(5, 6, 1, -3600, 3);
@@ -117,6 +132,8 @@ public class GhostRoomTests : GameRun
 		for (int i = 0; i < 40 && Ghosts().Length == 0; i++) Engine.Step();
 		Ghost ghost = Ghosts().Single();
 		Assert.Equal(id, ghost.ghostId);
+		GhostActionData row = GhostActionData.MasterByID(id);
+		int[] loaded = { row.moveFlg, row.inCameraComeFlg, row.tapComeFlg };
 		ghost.surpriseFlg = true;
 		Run(1);
 		if (id == 5 || id == 10 || id == 18 || id == 28) // these come up behind the player
@@ -134,6 +151,7 @@ public class GhostRoomTests : GameRun
 		Vector3 toPlayer = Find("Player").transform.position - ghost.transform.position, facing = ghost.transform.forward;
 		toPlayer.y = facing.y = 0;
 		Assert.InRange(Vector3.Angle(facing, toPlayer), 0, 10);
+		Assert.Equal(loaded, new[] { row.moveFlg, row.inCameraComeFlg, row.tapComeFlg }); // the next ghost of this id acts the same
 		Assert.Empty(Engine.Errors);
 	}
 
