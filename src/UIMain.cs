@@ -882,7 +882,7 @@ public class UIMain : MonoBehaviour
 			con.transform.rotation = Quaternion.Euler (0, -90, 0);
 
 			InRoomGhost newGhost = new InRoomGhost();
-			GhostActionData actionData = GhostActionData.MasterByID(1);
+			GhostActionData actionData = GhostActionData.MasterByID(1).Clone();
 			// The first ghost stays put and comes on tap only. HP 99999 keeps it alive while the
 			// player practises.
 			actionData.moveFlg = 0;

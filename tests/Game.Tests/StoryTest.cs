@@ -14,6 +14,9 @@ public class StoryTest : GameRun
 		Run(1);
 		Assert.Contains("[label] MessageLabel: msg 2", Engine.Output);
 		Assert.True(UserData.instance.data.tutoProgress > 1);
+		for (int i = 0; i < 150 && UserData.instance.data.tutoProgress < 102; i++) { Run(1); if (Find("MessageArea") != null) Read("MessageArea"); }
+		Assert.NotNull(GameObject.FindGameObjectWithTag("ghost")); // the practice ghost, which stands still
+		Assert.Equal(1, GhostActionData.MasterByID(1).moveFlg); // ghost 1 still walks in free play
 		Assert.Empty(Engine.Errors);
 	}
 
