@@ -336,7 +336,7 @@ public class ItemUseConfirmWindow : MonoBehaviour {
 			Destroy(gameObject);
 		}
 
-	    // The message controller outlives the window, so the handler goes with the window.
+	    // The message controller may outlive the window, so the handler goes with the window.
 	    void OnDestroy() {
 	        if (mc != null) {
 	            mc.onReaded -= onReaded;
