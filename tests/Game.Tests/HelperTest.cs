@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 using Xunit;
 
-// J25: the helpers' public calls, as their comments say.
+// The helpers' public calls, as their comments say.
 public class HelperTest : GameRun
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J3: moving about the room by dragging, and the position presets.
+// Moving about the room by dragging, and the position presets.
 public class MoveTest : GameRun
 {
 	[Fact]

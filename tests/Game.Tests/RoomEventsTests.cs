@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J9 heal items, J11 charms, J12 phenomena, J13 room props: free play in the Main scene.
+// Heal items, charms, phenomena and room props: free play in the Main scene.
 public class RoomEventsTests : GameRun
 {
 	// The player walks (CharacterController.Move, on the floor) to the object.

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J26: the small scene scripts, each placed on an object made in code as a scene would place it.
+// The small scene scripts, each placed on an object made in code as a scene would place it.
 public class SceneScriptsTests : GameRun
 {
 	static T Place<T>(string name, params System.Type[] parts) where T : Component { return new GameObject(name, parts).AddComponent<T>(); }

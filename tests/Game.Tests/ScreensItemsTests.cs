@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J24 screen switching, J14 dictionary, J15 exchange, J16 item use.
+// Screen switching, the dictionary, the exchange and item use.
 public class ScreensItemsTests : GameRun
 {
 	// A free-play save with no ghost due and no time away, changed by the test; then the start.

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J17-J23: review reward, the double charm's store, ads, settings, help, screenshot and share, sound.
+// Review reward, the double charm's store, ads, settings, help, screenshot and share, sound.
 public class ShopSettingsTests : GameRun
 {
 	const string Charm = "zenrotro_exorcismr_twicefire";

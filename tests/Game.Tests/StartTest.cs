@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// J1: first run, save and load, daily refill.
+// First run, save and load, daily refill.
 public class StartTest : GameRun
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J2: the story's lines, one after another as the player reads them.
+// The story's lines, one after another as the player reads them.
 public class StoryTest : GameRun
 {
 	[Fact]
