@@ -39,14 +39,12 @@ public class DoorController : MonoBehaviour {
 			// The collider is off while the door moves so it cannot be triggered again or push the
 			// player.
 			collider.enabled = false;
-			string clipName1 = "room_door_O";
-			string clipName2 = "refrigerater1_O";
 			// doortype 0 uses the room door clips and any other value uses the refrigerator clips.
 			if(doortype==0) {
-				audio.clip = Main.sm.clip[clipName1];
+				audio.clip = Main.sm.clip["room_door_O"];
 				audio.Play();
 			} else {
-				audio.clip = Main.sm.clip[clipName2];
+				audio.clip = Main.sm.clip["refrigerater1_O"];
 				audio.Play();
 			}
 			// degree only tracks the swing, and the last frame can overshoot 90, so the real angle
@@ -78,13 +76,11 @@ public class DoorController : MonoBehaviour {
 			leftVal = leftVal * -1;
 			doorState = false;
 			collider.enabled = true;
-			string clipName3 = "room_door_C";
-			string clipName4 = "refrigerater1_C";
 			if(doortype==0) {
-				audio.clip = Main.sm.clip[clipName3];
+				audio.clip = Main.sm.clip["room_door_C"];
 				audio.Play();
 			} else {
-				audio.clip = Main.sm.clip[clipName4];
+				audio.clip = Main.sm.clip["refrigerater1_C"];
 				audio.Play();
 			}
 		}

@@ -12,9 +12,8 @@ public class Ghost : MonoBehaviour
 		this.con = this.characterObj.GetComponent<CharacterController>();
 		// Every child starts fully transparent, and the child named prefabId1 becomes the current
 		// model.
-		foreach (object obj in base.transform)
+		foreach (Transform transform in base.transform)
 		{
-			Transform transform = (Transform)obj;
 			if (transform.name == this.ghostData.prefabId1)
 			{
 				this.currentGhostObj = transform.gameObject;
@@ -69,7 +68,7 @@ public class Ghost : MonoBehaviour
 		}
 		// This door-watch routine runs whether or not surpriseFlg is set. It is limited to posNo
 		// 1-7 because those are the only values individualAction2_x maps to a door.
-		if ((this.ghostId == 2 || this.ghostId == 3 || this.ghostId == 7 || this.ghostId == 5 || this.ghostId == 12 || this.ghostId == 14 || this.ghostId == 14 || this.ghostId == 15 || this.ghostId == 18 || this.ghostId == 20 || this.ghostId == 20 || this.ghostId == 25 || this.ghostId == 26 || this.ghostId == 28 || this.ghostId == 31 || this.ghostId == 33) && this.posNo >= 1 && this.posNo <= 7)
+		if ((this.ghostId == 2 || this.ghostId == 3 || this.ghostId == 7 || this.ghostId == 5 || this.ghostId == 12 || this.ghostId == 14 || this.ghostId == 15 || this.ghostId == 18 || this.ghostId == 20 || this.ghostId == 25 || this.ghostId == 26 || this.ghostId == 28 || this.ghostId == 31 || this.ghostId == 33) && this.posNo >= 1 && this.posNo <= 7)
 		{
 			base.StartCoroutine(this.individualAction2_x());
 		}
@@ -85,24 +84,20 @@ public class Ghost : MonoBehaviour
 		{
 			// currentAlpha is set equal to targetAlpha, which stops the gradual fade-in in Update.
 			this.targetAlpha = (this.currentAlpha = 1f);
+			foreach (Transform transform in base.transform)
 			{
-				foreach (object obj in base.transform)
-				{
-					Transform transform = (Transform)obj;
-					this.setAlpha(transform, 0f);
-					this.setAlpha(transform, this.targetAlpha);
-				}
-				return;
+				this.setAlpha(transform, 0f);
+				this.setAlpha(transform, this.targetAlpha);
 			}
+			return;
 		}
 		if (Main.ofudaId == 5)
 		{
 			this.targetAlpha = (this.currentAlpha = 0.2f);
-			foreach (object obj2 in base.transform)
+			foreach (Transform transform in base.transform)
 			{
-				Transform transform2 = (Transform)obj2;
-				this.setAlpha(transform2, 0f);
-				this.setAlpha(transform2, this.targetAlpha);
+				this.setAlpha(transform, 0f);
+				this.setAlpha(transform, this.targetAlpha);
 			}
 		}
 		if (Main.ofudaId == 6)
@@ -116,15 +111,14 @@ public class Ghost : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Sets the alpha of the renderers on the direct children of obj only, one level deep. Children
+	/// Sets the alpha of the renderers on the direct children of model only, one level deep. Children
 	/// without a renderer, and materials without a _Color property, are left alone.
 	/// </summary>
-	private void setAlpha(Transform obj, float alpha)
+	private void setAlpha(Transform model, float alpha)
 	{
 		System.Collections.Generic.List<GameObject> list = new System.Collections.Generic.List<GameObject>();
-		foreach (object obj2 in obj.transform)
+		foreach (Transform transform in model.transform)
 		{
-			Transform transform = (Transform)obj2;
 			GameObject gameObject = transform.gameObject;
 			if (gameObject.renderer != null)
 			{
@@ -688,13 +682,13 @@ public class Ghost : MonoBehaviour
 				}
 				this.frameCounter++;
 				this.playerDistance = Vector3.Distance(base.transform.position, this.con.transform.position);
-				if ((double)this.playerDistance <= 1.7 && Main.instance.sakuraFirstMove)
+				if (this.playerDistance <= 1.7 && Main.instance.sakuraFirstMove)
 				{
 					this.attackTimer += Time.deltaTime;
-					// N is 0 about one time in 20 (range 0..19). The first frame inside 1.7 units
+					// roll is 0 about one time in 20 (range 0..19). The first frame inside 1.7 units
 					// and then every full second of contact also count as a hit.
-					int N = UnityEngine.Random.Range(0, 20);
-					if ((double)N == 0 || !this.firstAttack || (double)this.attackTimer >= 1.0)
+					int roll = UnityEngine.Random.Range(0, 20);
+					if (roll == 0 || !this.firstAttack || this.attackTimer >= 1.0)
 					{
 						this.firstAttack = true;
 						this.attackTimer = 0f;
@@ -708,7 +702,7 @@ public class Ghost : MonoBehaviour
 						}
 					}
 				}
-				if (this.transparentFlg && ((double)this.playerDistance <= 5.0 && Main.instance.sakuraFirstMove || this.newGhost))
+				if (this.transparentFlg && (this.playerDistance <= 5.0 && Main.instance.sakuraFirstMove || this.newGhost))
 				{
 					this.transparentFlg = false;
 					this.changeActObject(this.defaultGhostModelName);
@@ -716,11 +710,10 @@ public class Ghost : MonoBehaviour
 				// The fade-in runs for at most 100 frames, raising alpha by 0.05 per frame. From 0
 				// to the default target of 0.7 that is 14 frames. A reset of frameCounter by
 				// tapAction can restart it.
-				if ((double)this.currentAlpha < (double)this.targetAlpha && this.life > 0 && this.frameCounter < 100)
+				if (this.currentAlpha < this.targetAlpha && this.life > 0 && this.frameCounter < 100)
 				{
-					foreach (object obj in base.transform)
+					foreach (Transform transform in base.transform)
 					{
-						Transform transform = (Transform)obj;
 						// Sets the alpha before adding the step, so the last value written stays
 						// just below targetAlpha.
 						this.setAlpha(transform, this.currentAlpha);
@@ -731,7 +724,7 @@ public class Ghost : MonoBehaviour
 				{
 					this.damageFlg = true;
 				}
-				if (this.ghostId == 8 && (this.surpriseFlg || this.newGhost) && (double)this.playerDistance > 3.0)
+				if (this.ghostId == 8 && (this.surpriseFlg || this.newGhost) && this.playerDistance > 3.0)
 				{
 					// Looked up by name so that only one hands object exists, and it is removed by
 					// that same name on death.
@@ -757,7 +750,7 @@ public class Ghost : MonoBehaviour
 					float pullZ = (base.transform.position.z - this.con.transform.position.z) / UnityEngine.Random.Range(40f, 120f);
 					this.con.Move(new Vector3(pullX, pullY, pullZ));
 				}
-				if (this.ghostId == 24 && (this.surpriseFlg || this.newGhost) && (double)this.playerDistance > 2.0)
+				if (this.ghostId == 24 && (this.surpriseFlg || this.newGhost) && this.playerDistance > 2.0)
 				{
 					if (GameObject.Find("butterfly_all") == null)
 					{
@@ -777,7 +770,7 @@ public class Ghost : MonoBehaviour
 					float pullZ = (base.transform.position.z - this.con.transform.position.z) / UnityEngine.Random.Range(40f, 120f);
 					this.con.Move(new Vector3(pullX, pullY, pullZ));
 				}
-				if (this.ghostId == 23 && (this.surpriseFlg || this.newGhost) && (double)this.playerDistance > 3.5)
+				if (this.ghostId == 23 && (this.surpriseFlg || this.newGhost) && this.playerDistance > 3.5)
 				{
 					if (GameObject.Find("raven-all_m") == null)
 					{
@@ -798,7 +791,7 @@ public class Ghost : MonoBehaviour
 					float pullZ = (base.transform.position.z - this.con.transform.position.z) / UnityEngine.Random.Range(20f, 70f);
 					this.con.Move(new Vector3(pullX, pullY, pullZ));
 				}
-				if (this.ghostId == 12 && (double)this.playerDistance > 2.0 && this.life < 5 && this.life > 0 && (this.surpriseFlg || this.newGhost))
+				if (this.ghostId == 12 && this.playerDistance > 2.0 && this.life < 5 && this.life > 0 && (this.surpriseFlg || this.newGhost))
 				{
 					float pullX = (base.transform.position.x - this.con.transform.position.x) / UnityEngine.Random.Range(40f, 120f);
 					float pullY = (base.transform.position.y - this.con.transform.position.y) / UnityEngine.Random.Range(40f, 120f);
@@ -857,7 +850,7 @@ public class Ghost : MonoBehaviour
 						// The box x in (-0.6, 9.8), z in (4.0, 13.2) is the walk area. Outside it,
 						// the ghost turns at 60 degrees per second until it is within 30 degrees
 						// of the point (4.6, 10.1).
-						if (!(base.transform.position.x > -0.6f && base.transform.position.x < 9.8f && (double)base.transform.position.z > 4.0 && (double)base.transform.position.z < 13.2))
+						if (!(base.transform.position.x > -0.6f && base.transform.position.x < 9.8f && base.transform.position.z > 4.0 && base.transform.position.z < 13.2))
 						{
 							Vector3 foward = base.transform.TransformDirection(Vector3.forward);
 							Vector3 targetDirection = new Vector3(4.6f, base.transform.position.y, 10.1f) - base.transform.position;
@@ -917,7 +910,6 @@ public class Ghost : MonoBehaviour
 						}
 						if (this.ghostActionData.tapComeFlg == 1 && this.tapFlg && this.flashMoveFlg)
 						{
-							Vector3 position = this.con.transform.position;
 							newRotation = Quaternion.LookRotation(this.con.transform.position - base.transform.position).eulerAngles;
 							newRotation.x = 0f;
 							newRotation.z = 0f;
@@ -931,9 +923,9 @@ public class Ghost : MonoBehaviour
 					}
 					if (this.ghostActionData.inCameraComeFlg == 1)
 					{
-						Vector3 foward2 = base.transform.TransformDirection(Vector3.forward);
-						Vector3 targetDirection2 = this.con.transform.position - base.transform.position;
-						float angle = Vector3.Angle(foward2, targetDirection2);
+						Vector3 foward = base.transform.TransformDirection(Vector3.forward);
+						Vector3 targetDirection = this.con.transform.position - base.transform.position;
+						float angle = Vector3.Angle(foward, targetDirection);
 						// The angle is taken from the ghost's forward direction toward the player,
 						// so this fires when the ghost faces the player, not when the player looks
 						// at it.
@@ -990,9 +982,8 @@ public class Ghost : MonoBehaviour
 		// Voice, alpha and the warashi spawn happen only on the first tap.
 		if (!this.firstTappedFlg)
 		{
-			foreach (object obj in base.transform)
+			foreach (Transform transform in base.transform)
 			{
-				Transform transform = (Transform)obj;
 				this.setAlpha(transform, 0.8f);
 			}
 			if (this.tapFlg && (this.ghostActionData.tapComeFlg == 1 || this.ghostActionData.tapRunFlg == 1))
@@ -1013,12 +1004,12 @@ public class Ghost : MonoBehaviour
 			}
 			else
 			{
-				string[] voices2 = this.noTapActionVoice[this.ghostId - 1];
-				string clipName2 = voices2[UnityEngine.Random.Range(0, voices2.Length)];
-				Debug.Log("noTapActionVoice ClipName:" + clipName2);
-				if (clipName2 != string.Empty)
+				string[] voices = this.noTapActionVoice[this.ghostId - 1];
+				string clipName = voices[UnityEngine.Random.Range(0, voices.Length)];
+				Debug.Log("noTapActionVoice ClipName:" + clipName);
+				if (clipName != string.Empty)
 				{
-					this.audio.clip = Main.sm.clip[clipName2];
+					this.audio.clip = Main.sm.clip[clipName];
 					if (this.userData.data.SEOn)
 					{
 						this.audio.Play();
@@ -1047,11 +1038,11 @@ public class Ghost : MonoBehaviour
 	public void inCamAction()
 	{
 		this.inComeFlg = true;
-		if (this.ghostActionData.inCameraComeFlg == 1 && (double)this.playerDistance < 6.0 && !this.transparentFlg)
+		if (this.ghostActionData.inCameraComeFlg == 1 && this.playerDistance < 6.0 && !this.transparentFlg)
 		{
 			this.changeActObject(this.ghostActionData.inCameraComeObjName);
 		}
-		if (this.ghostActionData.inCameraVibrationFlg == 1 && (double)this.playerDistance < 6.0 && !this.transparentFlg)
+		if (this.ghostActionData.inCameraVibrationFlg == 1 && this.playerDistance < 6.0 && !this.transparentFlg)
 		{
 			this.changeActObject(this.ghostActionData.inCameraVibrationObjName);
 		}
@@ -1065,9 +1056,8 @@ public class Ghost : MonoBehaviour
 	private void changeActObject(string newObjName)
 	{
 		bool activated = false;
-		foreach (object obj in base.transform)
+		foreach (Transform transform in base.transform)
 		{
-			Transform transform = (Transform)obj;
 			if (transform.name == newObjName)
 			{
 				// If several children share a name, only the first one is activated. Later matches

@@ -50,9 +50,9 @@ public class Heal : MonoBehaviour {
 		if(!userData.data.gotHealItem){
 			Main.roomActionFlg = false;
 			GameObject window = (GameObject)Resources.Load("window/lifeItemInfo");
-			GameObject obj = NGUITools.AddChild(Main.instance.UIRoot, window);
-			obj.transform.localPosition = new Vector3(1500,0,0);
-			iTween.MoveTo(obj, iTween.Hash("x",0,"time",2,"islocal",true));
+			GameObject windowObj = NGUITools.AddChild(Main.instance.UIRoot, window);
+			windowObj.transform.localPosition = new Vector3(1500,0,0);
+			iTween.MoveTo(windowObj, iTween.Hash("x",0,"time",2,"islocal",true));
 			userData.data.gotHealItem = true;
 			UserData.Save();
 		}

@@ -8,13 +8,13 @@ public class PlaySoundOnClick : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// min sets how many seconds the clip may play before Update stops it.
+	/// seconds is how long the clip may play before Update stops it.
 	/// </summary>
-	public void play(float min) {
+	public void play(float seconds) {
 		if(UserData.instance.data.SEOn) {
 			audio.Play();
 		}
-		playTime = min;
+		playTime = seconds;
 	}
 	
 	// Update is called once per frame
