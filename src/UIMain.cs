@@ -1563,15 +1563,15 @@ public class UIMain : MonoBehaviour
 			break;
 			
 		case 502: 
-			bool flg36 = false;
+			bool alreadyListed = false;
 			// Adds ghost 36 to the debut list at most once. A duplicate entry would be skipped
 			// later, not counted twice.
-			foreach(int i in userData.data.debutGhostIds) {
-				if(i == 36) {
-					flg36 = true;
+			foreach(int debutId in userData.data.debutGhostIds) {
+				if(debutId == 36) {
+					alreadyListed = true;
 				}
 			}
-			if(!flg36) {
+			if(!alreadyListed) {
 				userData.data.debutGhostIds.Add(36);
 			}
 			
@@ -3352,9 +3352,9 @@ public class UIMain : MonoBehaviour
 
 				// Places the "+" hint under the finger by converting from the UI camera into this
 				// object's local space.
-				Vector3 pos3=UICamera.currentCamera.ScreenToWorldPoint(startPos);
-				Vector3 lpos=transform.InverseTransformPoint(pos3);
-				movePlus.transform.localPosition= new Vector3(lpos.x,lpos.y,lpos.z);
+				Vector3 worldPos=UICamera.currentCamera.ScreenToWorldPoint(startPos);
+				Vector3 localPos=transform.InverseTransformPoint(worldPos);
+				movePlus.transform.localPosition= new Vector3(localPos.x,localPos.y,localPos.z);
 				moveMode = MOVE_MODE_FORWARD_BACK;
 				// During step 51 the mode stays -1 until a hold, so the first lesson is only about
 				// holding.
@@ -3375,12 +3375,12 @@ public class UIMain : MonoBehaviour
 	/// and the namakubi gives 2. The source object is then destroyed.
 	/// </summary>
 	public void onMayokeTrigger(GameObject obj) {
-		int num = 0;
+		int fireCount = 0;
 		if(obj.tag=="namakubi_effect") {
-			num = 2;
+			fireCount = 2;
 		} else {
 			Mayoke mayoke = obj.GetComponent<Mayoke>();
-			num = mayoke.goodsId+1;
+			fireCount = mayoke.goodsId+1;
 			Debug.Log("goodsId:"+mayoke.goodsId);
 		}
 
@@ -3391,7 +3391,7 @@ public class UIMain : MonoBehaviour
 			GameObject.Find ("SeMayokeGot").audio.Play ();
 		}
 
-		for(int i=0;i<num; i++) {
+		for(int i=0;i<fireCount; i++) {
 			GameObject fire = (GameObject)Instantiate(fireObj);
 			Fire script=fire.GetComponent<Fire> ();
 			script.fireOnPress += onFirePress;
@@ -3421,8 +3421,8 @@ public class UIMain : MonoBehaviour
 	private void exorcismAction(GameObject obj) {
 		Debug.Log(string.Concat("Ghost ID ****>> ",obj.GetComponent<Ghost>().ghostId));
 		
-		GameObject so=(GameObject)Resources.Load("exo_comp");
-		GameObject comp = (GameObject)Instantiate(so,
+		GameObject compPrefab=(GameObject)Resources.Load("exo_comp");
+		GameObject comp = (GameObject)Instantiate(compPrefab,
 		                              Vector3.Lerp(con.transform.position,obj.transform.position,0.3f),
 		                              Quaternion.LookRotation(Vector3.up));
 
@@ -3508,13 +3508,13 @@ public class UIMain : MonoBehaviour
 		if(obj.GetComponent<Ghost>().newGhost) {
 			Main.inRoomNewest = false;
 
-			bool flg = false;
-			foreach(int i in userData.data.debutGhostIds) {
-				if(i == obj.GetComponent<Ghost>().ghostId) {
-					flg = true;
+			bool alreadyListed = false;
+			foreach(int debutId in userData.data.debutGhostIds) {
+				if(debutId == obj.GetComponent<Ghost>().ghostId) {
+					alreadyListed = true;
 				}
 			}
-			if(!flg) {
+			if(!alreadyListed) {
 				userData.data.debutGhostIds.Add(obj.GetComponent<Ghost>().ghostId);
 			}
 			UserData.Save();
@@ -3527,8 +3527,8 @@ public class UIMain : MonoBehaviour
 				// Walks the children backwards so that destroying them does not disturb the index.
 				for(int i = childs - 1; i >= 0; i--)
 				{
-					Transform children = hamayaObject.transform.GetChild(i);
-					GameObject.Destroy(children.gameObject);
+					Transform child = hamayaObject.transform.GetChild(i);
+					GameObject.Destroy(child.gameObject);
 				}				
 			}
 		}
@@ -3656,7 +3656,6 @@ public class UIMain : MonoBehaviour
 		int levelUpPoint= userData.needLevelUpPoint(userData.data.level);
 		userData.data.fire -= levelUpPoint;
 		Main.firePoint = userData.data.fire;
-		userData.data.fire = userData.data.fire;
 		userData.data.nextGhostCommingTime -= 15;
 
 		// Reaching level 1 clears the room of ghosts so the next chapter starts empty.
@@ -4193,12 +4192,12 @@ public class UIMain : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Reuses the player start presets, so num must be a valid index into them (0-4).
+	/// Reuses the player start presets, so presetNum must be a valid index into them (0-4).
 	/// </summary>
-	private void CameraControler(GameObject go, int num)
+	private void CameraControler(GameObject go, int presetNum)
 	{
-		con.transform.position = playerInitPos[num];
-		con.transform.rotation = Quaternion.Euler (playerInitRot[num]);
+		con.transform.position = playerInitPos[presetNum];
+		con.transform.rotation = Quaternion.Euler (playerInitRot[presetNum]);
 	}
 	
 }
