@@ -71,10 +71,10 @@ public class ItemUseConfirmWindow : MonoBehaviour {
 		            return;
 		        }
 
-		        var ghostsx = GameObject.FindGameObjectsWithTag("ghost");
+		        var ghosts = GameObject.FindGameObjectsWithTag("ghost");
 
 		        // Checked before stock is spent so a shot with no ghost costs nothing.
-		        if (ghostsx.Length == 0) {
+		        if (ghosts.Length == 0) {
 		            StartCoroutine(usedHamayaErr(215));
 		            return;
 		        }
@@ -268,8 +268,8 @@ public class ItemUseConfirmWindow : MonoBehaviour {
 					} else {
 						objName = "HAMAYA";
 					}
-			GameObject hamayaObj = (GameObject)Resources.Load(objName);
-			GameObject hamaya = (GameObject)Instantiate(hamayaObj);
+			GameObject hamayaPrefab = (GameObject)Resources.Load(objName);
+			GameObject hamaya = (GameObject)Instantiate(hamayaPrefab);
 			hamaya.transform.parent = HamayaBase.transform;
 			hamaya.transform.localPosition = new Vector3(0f,0f,0f);
 			hamaya.transform.localRotation = Quaternion.Euler(60f,90f,180f); 	

@@ -54,7 +54,7 @@ public class Main : MonoBehaviour
 		public static bool roomActionFlg = true;
 
 		public GameObject mainLight;
-		public static int innerScene = 0;
+		public static int innerScene = SCENE_MAIN;
 
 		private static bool nendShowFlg = false;
 
@@ -231,7 +231,7 @@ public class Main : MonoBehaviour
 				MessageData.LoadMasters();
 				HealItemData.LoadMasters();
 
-				innerScene = 0;
+				innerScene = SCENE_MAIN;
 				
 				pointLabel.text = userData.data.fire.ToString ();
 				lvLabel.text = (userData.data.level + 1).ToString ();
@@ -563,9 +563,9 @@ public class Main : MonoBehaviour
 								UserData.Save ();
 						}
 						bool matchNewGhost = false;
-						foreach (InRoomGhost roomList in InRoomGhost.inRoomGhostList) {
-								if (roomList.ghostObj != null) {//null 出たので。
-										if (roomList.ghostObj.GetComponent<Ghost> ().newGhost) {
+						foreach (InRoomGhost roomGhost in InRoomGhost.inRoomGhostList) {
+								if (roomGhost.ghostObj != null) {//null 出たので。
+										if (roomGhost.ghostObj.GetComponent<Ghost> ().newGhost) {
 												matchNewGhost = true;
 												break;
 										}
@@ -700,9 +700,9 @@ public class Main : MonoBehaviour
 				if (userData.data.tutoProgress == 999) {
 						Debug.Log ("Sakura Dead111111!!!!!!!!!!! new Ghost ID Save");
 						userData.data.deadRoomInNewGhostId = -1;
-						foreach (InRoomGhost roomList in InRoomGhost.inRoomGhostList) {
-								if (roomList.ghostObj != null) {
-										Ghost ghost = roomList.ghostObj.GetComponent<Ghost> ();
+						foreach (InRoomGhost roomGhost in InRoomGhost.inRoomGhostList) {
+								if (roomGhost.ghostObj != null) {
+										Ghost ghost = roomGhost.ghostObj.GetComponent<Ghost> ();
 										Debug.Log ("ghost id:" + ghost.ghostId);
 										if (ghost.newGhost) {
 												Debug.Log ("Sakura Dead2222222!!!!!!!!!!! new Ghost ID:" + ghost.ghostId);
@@ -816,11 +816,11 @@ public class Main : MonoBehaviour
 		private void  loadAndInRoomGhost ()
 		{
 				Debug.Log ("******************Ghost Comming1****************");
-				string erm = string.Empty;
+				string debutIdsText = string.Empty;
 				foreach (int debutGhostId in userData.data.debutGhostIds) {
-						erm += debutGhostId.ToString () + ",";
+						debutIdsText += debutGhostId.ToString () + ",";
 				}
-				Debug.Log ("debutGhostIds:" + erm);
+				Debug.Log ("debutGhostIds:" + debutIdsText);
 				
 				List<int> availableIds = new List<int> ();
 				int sortedLevel = userData.data.level + 1;
@@ -835,9 +835,9 @@ public class Main : MonoBehaviour
 				
 				List<int> waitList = new List<int> ();
 				bool matchNewGhost = false;//isNewGhostがどれもfalseの場合 （最後に部屋に入ったNewがfalseなる場合ぐらい
-				foreach (InRoomGhost roomList in InRoomGhost.inRoomGhostList) {
-						if (roomList.ghostObj != null) {//null 出たので。
-								Ghost ghost = roomList.ghostObj.GetComponent<Ghost> ();
+				foreach (InRoomGhost roomGhost in InRoomGhost.inRoomGhostList) {
+						if (roomGhost.ghostObj != null) {//null 出たので。
+								Ghost ghost = roomGhost.ghostObj.GetComponent<Ghost> ();
 								if (ghost.newGhost) {
 										matchNewGhost = true;
 										break;
@@ -848,9 +848,9 @@ public class Main : MonoBehaviour
 				//Surpriseフラグチェック 現在の部屋内
 				bool stop_surprise_flg = false;
 				bool surpriseFlg = false;
-				foreach (InRoomGhost roomList in InRoomGhost.inRoomGhostList) {
-						if (roomList.ghostObj != null) {//null 出たので。
-								Ghost ghost = roomList.ghostObj.GetComponent<Ghost> ();
+				foreach (InRoomGhost roomGhost in InRoomGhost.inRoomGhostList) {
+						if (roomGhost.ghostObj != null) {//null 出たので。
+								Ghost ghost = roomGhost.ghostObj.GetComponent<Ghost> ();
 								if (ghost.surpriseFlg) {
 										stop_surprise_flg = true;
 										break;
@@ -872,8 +872,8 @@ public class Main : MonoBehaviour
 						}
 				}
 				if (waitList.Count == 0) {
-						userData.data.debutGhostIds.ForEach ((int debutGhostIds) => {
-								waitList.Add (debutGhostIds);
+						userData.data.debutGhostIds.ForEach ((int debutGhostId) => {
+								waitList.Add (debutGhostId);
 						});
 				}
 
@@ -905,7 +905,7 @@ public class Main : MonoBehaviour
 												}
 										}
 								}
-								ghost.loadGhost (GhostData.MasterByID (id), GhostActionData.MasterByID (id), userData.data.debutGhostIds.Contains (id) ? false : true,surpriseFlg);
+								ghost.loadGhost (GhostData.MasterByID (id), GhostActionData.MasterByID (id), !userData.data.debutGhostIds.Contains (id),surpriseFlg);
 								break;
 						}
 				}
@@ -938,12 +938,12 @@ public class Main : MonoBehaviour
 						if (i + goods.Length >= userData.data.level + 6 && ofudaId==0) {
 								break;
 						}
-						GameObject prefab1 = (GameObject)Resources.Load ("MayokeGoods");
-						GameObject mayokeBase = (GameObject)Instantiate (prefab1);
+						GameObject goodsBasePrefab = (GameObject)Resources.Load ("MayokeGoods");
+						GameObject mayokeBase = (GameObject)Instantiate (goodsBasePrefab);
 						mayokeBase.transform.position = new Vector3 (UnityEngine.Random.Range (1.1f, 10f), -3.8f, UnityEngine.Random.Range (6.4f, 13f));
 						int goodsId = UnityEngine.Random.Range (0, userData.mayokeGoodsLevel [userData.data.level]);
-						GameObject prefab2 = (GameObject)Resources.Load (Mayoke.goodsNames [goodsId]);
-						GameObject go = (GameObject)Instantiate (prefab2);
+						GameObject goodsPrefab = (GameObject)Resources.Load (Mayoke.goodsNames [goodsId]);
+						GameObject go = (GameObject)Instantiate (goodsPrefab);
 						go.transform.parent = mayokeBase.transform;
 						go.transform.localPosition = new Vector3 (0f, 0f, 0f);
 						Mayoke mayokeScript = mayokeBase.GetComponent<Mayoke> ();

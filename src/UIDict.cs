@@ -193,8 +193,8 @@ public class UIDict : MonoBehaviour {
       GameObject prefab2 = Resources.Load("Text3dPrefab") as GameObject;
       GameObject dictG = Instantiate(prefab2) as GameObject;
       dictG.name = "ghost_dict_ghostname_" + gd.id;
-      Transform t = GameObject.Find("grave" + i.ToString().PadLeft(2, '0')).transform;
-      dictG.transform.parent = t;
+      Transform grave = GameObject.Find("grave" + i.ToString().PadLeft(2, '0')).transform;
+      dictG.transform.parent = grave;
       TextMesh tg = dictG.GetComponent<TextMesh>();
       dictG.transform.localPosition = new Vector3(1, -0.2f, 1);
       dictG.transform.localRotation = Quaternion.Euler(0, -180, 0);
@@ -206,18 +206,18 @@ public class UIDict : MonoBehaviour {
         if (ghostasset == null) {
           continue;
         }
-        GameObject o = Instantiate(ghostasset) as GameObject;
+        GameObject ghostModel = Instantiate(ghostasset) as GameObject;
         // The prefab's own local pose is saved before reparenting. Setting parent keeps the world
         // pose, so these values are written back to place the model relative to its grave.
-        Vector3 tmpLocalPos = o.transform.localPosition;
-        Quaternion tmpQuaternion = o.transform.localRotation;
-        Vector3 tmpScale = o.transform.localScale;
+        Vector3 tmpLocalPos = ghostModel.transform.localPosition;
+        Quaternion tmpQuaternion = ghostModel.transform.localRotation;
+        Vector3 tmpScale = ghostModel.transform.localScale;
 
-        o.transform.parent = t;
-        o.transform.localPosition = tmpLocalPos;
-        o.transform.localRotation = tmpQuaternion;
-        o.transform.localScale = tmpScale;
-        o.name = "ghost_dict_" + gd.id;
+        ghostModel.transform.parent = grave;
+        ghostModel.transform.localPosition = tmpLocalPos;
+        ghostModel.transform.localRotation = tmpQuaternion;
+        ghostModel.transform.localScale = tmpScale;
+        ghostModel.name = "ghost_dict_" + gd.id;
         if (gd.id == 36) {
           bouqut.SetActive(true);
         }
@@ -312,12 +312,12 @@ public class UIDict : MonoBehaviour {
 
     dictMode = 2;
     Debug.Log("ghostid:" + ghostId);
-    Transform t = GameObject.Find("DictDetail").transform;
+    Transform detailParent = GameObject.Find("DictDetail").transform;
 
     GhostData gd = GhostData.MasterByID(ghostId);
     GameObject asset = Resources.Load("Ghost/Dict/" + gd.dictPrefab) as GameObject;   
     GameObject DictDetailObj = Instantiate(asset) as GameObject;
-    Debug.Log("DictDetailObj.name:" + t.gameObject.name);
+    Debug.Log("DictDetailObj.name:" + detailParent.gameObject.name);
 
 
 
@@ -327,7 +327,7 @@ public class UIDict : MonoBehaviour {
     Quaternion tmpQuaternion = DictDetailObj.transform.localRotation;
     Vector3 tmpScale = DictDetailObj.transform.localScale;
 
-    DictDetailObj.transform.parent = t;
+    DictDetailObj.transform.parent = detailParent;
     float diffX = 0f;
 
     // Only ghost 22 is moved left in the detail view.

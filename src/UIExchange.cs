@@ -11,13 +11,8 @@ public class UIExchange : MonoBehaviour
     private int msgProgress;
     private int ChooseItem;
 
-    public UIExchange() {
-        return;
-    }
-
     private void Awake() {
         this.userData = UserData.instance;
-        return;
     }
 
     /// <summary>
@@ -28,11 +23,9 @@ public class UIExchange : MonoBehaviour
         this.mc = this.MessageExchange.GetComponent<MessageController>();
         this.mc.onReaded += this.onReaded;
         this.msgProgress = 0;
-        return;
     }
 
     private void Update() {
-        return;
     }
 
     /// <summary>
@@ -73,7 +66,6 @@ public class UIExchange : MonoBehaviour
         GameObjectUtil.setActive(exchangeItem, "change_fuda02", false);
         GameObjectUtil.setActive(exchangeItem, "change_fuda03", false);
         this.MessageExchange.SetActive(true);
-        return;
     }
 
     public void setHamayaMode() {
@@ -95,7 +87,6 @@ public class UIExchange : MonoBehaviour
         GameObjectUtil.setActive(exchangeItem, "fuda01", false);
         GameObjectUtil.setActive(exchangeItem, "fuda02", false);
         GameObjectUtil.setActive(exchangeItem, "fuda03", false);
-        return;
     }
 
     /// <summary>
@@ -105,13 +96,12 @@ public class UIExchange : MonoBehaviour
     public void startMessage() {
         this.msgProgress = 0;
         this.displayMessage();
-        return;
     }
 
     public void setOfudaMode() {
         // Raises the arrow background to depth 500 in the NGUI draw order while the talisman tier
         // is shown.
-        GameObject.Find("rightHamayaBG").GetComponent<UISprite>().depth = 0x1f4;
+        GameObject.Find("rightHamayaBG").GetComponent<UISprite>().depth = 500;
         GameObject exchangeItem = GameObjectUtil.getGameObject(this.ExchangeUI, "ExchangeItem");
         GameObjectUtil.setActive(exchangeItem, "hamaya01", false);
         GameObjectUtil.setActive(exchangeItem, "hamaya02", false);
@@ -128,7 +118,6 @@ public class UIExchange : MonoBehaviour
         if (this.userData.data.fuda03)  {
             GameObjectUtil.setActive(GameObject.Find("fuda03"), "FinishExchange06", true);
         }
-        return;
     }
 
     /// <summary>
@@ -145,48 +134,48 @@ public class UIExchange : MonoBehaviour
                 break;
             case 1:
                 this.MessageExchange.SetActive(true);
-                this.mc.show(MessageData.MasterByID(0xb5).text, 2);
+                this.mc.show(MessageData.MasterByID(181).text, 2);
                 if (this.userData.data.hamaya01)  {
-                    this.msgProgress = 0x15;
+                    this.msgProgress = 21;
                     break;
                 }
                 // Arrow prices: tier 1 costs 50, tier 2 costs 1000 and tier 3 costs 10000. A
                 // player with exactly the price may buy, because only a smaller amount is
                 // rejected.
-                if (this.userData.data.fire < 0x32)  {
-                    this.msgProgress = 0x1f;
+                if (this.userData.data.fire < 50)  {
+                    this.msgProgress = 31;
                     break;
                 }
-                this.msgProgress = 0x29;
+                this.msgProgress = 41;
                 this.ChooseItem = 1;
                 break;
             case 2:
-                this.mc.show(MessageData.MasterByID(0xb6).text, 2);
+                this.mc.show(MessageData.MasterByID(182).text, 2);
                 break;
             case 3:
-                this.mc.show(MessageData.MasterByID(0xb7).text, 2);
+                this.mc.show(MessageData.MasterByID(183).text, 2);
                 if (this.userData.data.hamaya02)  {
-                    this.msgProgress = 0x14;
+                    this.msgProgress = 20;
                     break;
                 }
-                if (this.userData.data.fire < 0x3e8)  {
-                    this.msgProgress = 0x1e;
+                if (this.userData.data.fire < 1000)  {
+                    this.msgProgress = 30;
                     break;
                 }
-                this.msgProgress = 0x28;
+                this.msgProgress = 40;
                 this.ChooseItem = 2;
                 break;
             case 4:
-                this.mc.show(MessageData.MasterByID(0xb8).text, 2);
+                this.mc.show(MessageData.MasterByID(184).text, 2);
                 if (this.userData.data.hamaya03)  {
-                    this.msgProgress = 0x14;
+                    this.msgProgress = 20;
                     break;
                 }
-                if (this.userData.data.fire < 0x2710)  {
-                    this.msgProgress = 0x1e;
+                if (this.userData.data.fire < 10000)  {
+                    this.msgProgress = 30;
                     break;
                 }
-                this.msgProgress = 0x28;
+                this.msgProgress = 40;
                 this.ChooseItem = 3;
                 break;
             case 5:
@@ -195,60 +184,60 @@ public class UIExchange : MonoBehaviour
                 break;
             case 6:
                 this.MessageExchange.SetActive(true);
-                this.mc.show(MessageData.MasterByID(0xba).text, 2);
+                this.mc.show(MessageData.MasterByID(186).text, 2);
                 if (this.userData.data.fuda01)  {
-                    this.msgProgress = 0x14;
+                    this.msgProgress = 20;
                     break;
                 }
                 // Talisman prices: tier 1 costs 500, tier 2 costs 5000 and tier 3 costs 50000.
-                if (this.userData.data.fire < 0x1f4)  {
-                    this.msgProgress = 0x1e;
+                if (this.userData.data.fire < 500)  {
+                    this.msgProgress = 30;
                     break;
                 }
-                this.msgProgress = 0x28;
+                this.msgProgress = 40;
                 this.ChooseItem = 4;
                 break;
             case 7:
-                this.mc.show(MessageData.MasterByID(0xbb).text, 2);
+                this.mc.show(MessageData.MasterByID(187).text, 2);
                 break;
             case 8:
-                this.mc.show(MessageData.MasterByID(0xbc).text, 2);
+                this.mc.show(MessageData.MasterByID(188).text, 2);
                 if (this.userData.data.fuda02)  {
-                    this.msgProgress = 0x14;
+                    this.msgProgress = 20;
                     break;
                 }
-                if (this.userData.data.fire < 0x1388)  {
-                    this.msgProgress = 0x1e;
+                if (this.userData.data.fire < 5000)  {
+                    this.msgProgress = 30;
                     break;
                 }
-                this.msgProgress = 0x28;
+                this.msgProgress = 40;
                 this.ChooseItem = 5;
                 break;
             case 9:
-                this.mc.show(MessageData.MasterByID(0xbd).text, 2);
+                this.mc.show(MessageData.MasterByID(189).text, 2);
                 break;
             case 10:
                 this.mc.show(MessageData.MasterByID(190).text, 2);
                 if (this.userData.data.fuda03)  {
-                    this.msgProgress = 0x14;
+                    this.msgProgress = 20;
                     break;
                 }
-                if (this.userData.data.fire < 0xc350)  {
-                    this.msgProgress = 0x1e;
+                if (this.userData.data.fire < 50000)  {
+                    this.msgProgress = 30;
                     break;
                 }
-                this.msgProgress = 0x28;
+                this.msgProgress = 40;
                 this.ChooseItem = 6;
                 break;
             case 21:
-                this.mc.show(MessageData.MasterByID(0xc1).text, 2);
+                this.mc.show(MessageData.MasterByID(193).text, 2);
                 break;
             case 22:
                 // End of the owned branch; back to idle.
                 this.msgProgress = 0;
                 break;
             case 31:
-                this.mc.show(MessageData.MasterByID(0xc0).text, 2);
+                this.mc.show(MessageData.MasterByID(192).text, 2);
                 break;
             case 32:
                 // End of the unaffordable branch; back to idle.
@@ -258,13 +247,13 @@ public class UIExchange : MonoBehaviour
             // hidden here and restored by YesButtonClick or NoButtonClick.
             case 41:
                 if (this.ChooseItem == 1)  {
-                    this.mc.show(MessageData.MasterByID(0xb5).text, 2);
+                    this.mc.show(MessageData.MasterByID(181).text, 2);
                 }
                 else if (this.ChooseItem == 2)  {
-                    this.mc.show(MessageData.MasterByID(0xb6).text, 2);
+                    this.mc.show(MessageData.MasterByID(182).text, 2);
                 }
                 else if (this.ChooseItem == 3)  {
-                    this.mc.show(MessageData.MasterByID(0xb8).text, 2);
+                    this.mc.show(MessageData.MasterByID(184).text, 2);
                 }
                 GameObject exchangeItem = GameObjectUtil.getGameObject(this.ExchangeUI, "ExchangeItem");
                 GameObjectUtil.setActive(exchangeItem, "hamaya01", false);
@@ -302,7 +291,6 @@ public class UIExchange : MonoBehaviour
             default:
                 break;
         }
-        return;
     }
 
     /// <summary>
@@ -313,61 +301,58 @@ public class UIExchange : MonoBehaviour
         this.focusItemNum = 0;
         this.FocusItem();
         this.MessageExchange.SetActive(true);
-        this.mc.show(MessageData.MasterByID(0xb5).text, 2);
+        this.mc.show(MessageData.MasterByID(181).text, 2);
         if (this.userData.data.hamaya01)  {
-            this.msgProgress = 0x15;
+            this.msgProgress = 21;
         }
         else  {
-            if (this.userData.data.fire < 0x32)  {
-                this.msgProgress = 0x1f;
+            if (this.userData.data.fire < 50)  {
+                this.msgProgress = 31;
             }
             else  {
-                this.msgProgress = 0x29;
+                this.msgProgress = 41;
                 this.ChooseItem = 1;
             }
         }
         this.displayMessage();
-        return;
     }
 
     public void hamaya02Click() {
         this.focusItemNum = 1;
         this.FocusItem();
-        this.mc.show(MessageData.MasterByID(0xb7).text, 2);
+        this.mc.show(MessageData.MasterByID(183).text, 2);
         if (this.userData.data.hamaya02)  {
-            this.msgProgress = 0x15;
+            this.msgProgress = 21;
         }
         else  {
-            if (this.userData.data.fire < 0x3e8)  {
-                this.msgProgress = 0x1f;
+            if (this.userData.data.fire < 1000)  {
+                this.msgProgress = 31;
             }
             else  {
-                this.msgProgress = 0x29;
+                this.msgProgress = 41;
                 this.ChooseItem = 2;
             }
         }
         this.displayMessage();
-        return;
     }
 
     public void hamaya03Click() {
         this.focusItemNum = 2;
         this.FocusItem();
-        this.mc.show(MessageData.MasterByID(0xb8).text, 2);
+        this.mc.show(MessageData.MasterByID(184).text, 2);
         if (this.userData.data.hamaya03)  {
-            this.msgProgress = 0x15;
+            this.msgProgress = 21;
         }
         else  {
-            if (this.userData.data.fire < 0x2710)  {
-                this.msgProgress = 0x1f;
+            if (this.userData.data.fire < 10000)  {
+                this.msgProgress = 31;
             }
             else  {
-                this.msgProgress = 0x29;
+                this.msgProgress = 41;
                 this.ChooseItem = 3;
             }
         }
         this.displayMessage();
-        return;
     }
 
     /// <summary>
@@ -379,7 +364,6 @@ public class UIExchange : MonoBehaviour
         this.FocusItem();
         this.msgProgress = 5;
         this.displayMessage();
-        return;
     }
 
     public void ofuda02Click() {
@@ -387,7 +371,6 @@ public class UIExchange : MonoBehaviour
         this.FocusItem();
         this.msgProgress = 7;
         this.displayMessage();
-        return;
     }
 
     public void ofuda03Click() {
@@ -395,7 +378,6 @@ public class UIExchange : MonoBehaviour
         this.FocusItem();
         this.msgProgress = 9;
         this.displayMessage();
-        return;
     }
 
     /// <summary>
@@ -423,7 +405,7 @@ public class UIExchange : MonoBehaviour
         }
         switch (this.ChooseItem)  {
             case 1:
-                this.userData.data.fire = this.userData.data.fire - 0x32;
+                this.userData.data.fire = this.userData.data.fire - 50;
                 this.userData.data.hamaya01 = true;
                 // The S counts are set to a fixed value, not added to. Tier 1 gives 1 and tier 2
                 // gives 5 for arrows; tier 1 gives 1 and tier 2 gives 3 for talismans. Tier 3
@@ -434,30 +416,30 @@ public class UIExchange : MonoBehaviour
                 GameObjectUtil.setActive(GameObject.Find("hamaya01"), "FinishExchange01", true);
                 break;
             case 2:
-                this.userData.data.fire = this.userData.data.fire - 0x3e8;
+                this.userData.data.fire = this.userData.data.fire - 1000;
                 this.userData.data.hamaya02 = true;
                 this.userData.data.hamayaSCount = 5;
                 GameObjectUtil.setActive(GameObject.Find("hamaya02"), "FinishExchange02", true);
                 break;
             case 3:
-                this.userData.data.fire = this.userData.data.fire - 0x2710;
+                this.userData.data.fire = this.userData.data.fire - 10000;
                 this.userData.data.hamaya03 = true;
                 GameObjectUtil.setActive(GameObject.Find("hamaya03"), "FinishExchange03", true);
                 break;
             case 4:
-                this.userData.data.fire = this.userData.data.fire - 0x1f4;
+                this.userData.data.fire = this.userData.data.fire - 500;
                 this.userData.data.fuda01 = true;
                 this.userData.data.fudaSCount = 1;
                 GameObjectUtil.setActive(GameObject.Find("fuda01"), "FinishExchange04", true);
                 break;
             case 5:
-                this.userData.data.fire = this.userData.data.fire - 0x1388;
+                this.userData.data.fire = this.userData.data.fire - 5000;
                 this.userData.data.fuda02 = true;
                 this.userData.data.fudaSCount = 3;
                 GameObjectUtil.setActive(GameObject.Find("fuda02"), "FinishExchange05", true);
                 break;
             case 6:
-                this.userData.data.fire = this.userData.data.fire - 0xc350;
+                this.userData.data.fire = this.userData.data.fire - 50000;
                 this.userData.data.fuda03 = true;
                 GameObjectUtil.setActive(GameObject.Find("fuda03"), "FinishExchange06", true);
                 break;
@@ -466,7 +448,6 @@ public class UIExchange : MonoBehaviour
         // data holds the whole trade or none of it.
         UserData.Save();
         this.mc.show(MessageData.MasterByID(180).text, 2);
-        return;
     }
 
     /// <summary>
@@ -491,7 +472,6 @@ public class UIExchange : MonoBehaviour
             GameObjectUtil.setActive(fudaItems, "change_fuda03", false);
         }
         this.mc.show(MessageData.MasterByID(180).text, 2);
-        return;
     }
 
     /// <summary>
@@ -512,7 +492,6 @@ public class UIExchange : MonoBehaviour
                 }
             }
         }
-        return;
     }
 
     /// <summary>
@@ -525,6 +504,5 @@ public class UIExchange : MonoBehaviour
             this.msgProgress++;
             this.displayMessage();
         }
-        return;
     }
 }
