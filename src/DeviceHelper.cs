@@ -22,8 +22,8 @@ public class DeviceHelper : ScriptableObject {
 
     if (_platform == RuntimePlatform.Android)
     {
-      using (AndroidJavaClass localAndroidJavaClass = new AndroidJavaClass("android.os.Build")) {
-        string vendor = localAndroidJavaClass.GetStatic<string>("MANUFACTURER");
+      using (AndroidJavaClass buildClass = new AndroidJavaClass("android.os.Build")) {
+        string vendor = buildClass.GetStatic<string>("MANUFACTURER");
         // Exact, case-sensitive match on the reported manufacturer.
         _isKindle = vendor == "Amazon";
       }

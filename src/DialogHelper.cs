@@ -10,9 +10,8 @@ public class DialogHelper : ScriptableObject {
     DialogManager.Instance.SetLabel(ok, string.Empty, ok);
     
     // The result is ignored; this dialog only informs.
-    DialogManager.Instance.ShowSubmitDialog(title, msg, (bool obj) =>
+    DialogManager.Instance.ShowSubmitDialog(title, msg, (bool pressedOk) =>
       {
-        return;
       });
   }
 
@@ -23,13 +22,11 @@ public class DialogHelper : ScriptableObject {
     DialogManager.Instance.SetLabel(ok, cancel, ok);
 
     // target receives sendmsg only when the ok button is pressed.
-    DialogManager.Instance.ShowSelectDialog(title, msg, (bool obj) =>
+    DialogManager.Instance.ShowSelectDialog(title, msg, (bool pressedOk) =>
       {
-        if (obj && target != null) {
+        if (pressedOk && target != null) {
           target.SendMessage(sendmsg);
         }
-
-        return;
       });
   }
 }

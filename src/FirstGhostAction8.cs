@@ -29,8 +29,8 @@ public class FirstGhostAction8 : MonoBehaviour {
 
 		// Path is relative to a Resources folder; a null load makes Instantiate throw and the
 		// scene never starts.
-		GameObject a = (GameObject)Resources.Load("FirstGhostAction/hands");
-		Hands = (GameObject)Instantiate(a);
+		GameObject handsPrefab = (GameObject)Resources.Load("FirstGhostAction/hands");
+		Hands = (GameObject)Instantiate(handsPrefab);
 		Hands.name = "hands";
 		// Destroy on null does nothing, so a missing camera still throws on the next line.
 		if(mainCamera == null){

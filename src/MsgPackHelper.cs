@@ -37,8 +37,7 @@ public class MsgPackHelper {
   public static object UnPack(byte[] bytes, Type type) {
     var packer = new ObjectPacker();
 
-    var res = packer.Unpack(type, bytes);
-    return res;
+    return packer.Unpack(type, bytes);
   }
 
   /// <summary>
@@ -51,9 +50,9 @@ public class MsgPackHelper {
       return null;
     }
 
-    byte[] d = File.ReadAllBytes(Application.persistentDataPath + "/" + path);
+    byte[] bytes = File.ReadAllBytes(Application.persistentDataPath + "/" + path);
     Debug.Log("Loaded MsgPack " + Application.persistentDataPath + "/" + path);
 
-    return UnPack(d, type);
+    return UnPack(bytes, type);
   }
 }

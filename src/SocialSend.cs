@@ -61,10 +61,10 @@ public class SocialSend : MonoBehaviour
             SendIntent();
         }
     }
-    public void setReplaceText(string str1, string str2)
+    public void setReplaceText(string oldText, string newText)
     {
-        replaceOld = str1;
-        replaceNew = str2;
+        replaceOld = oldText;
+        replaceNew = newText;
     }
     public void StartSendIntent()
     {
@@ -102,8 +102,8 @@ public class SocialSend : MonoBehaviour
         Loading = true;
         // With no saved date the default is twice the wait in the past, so a first run always goes
         // to the server.
-        var d = System.DateTime.Parse(PlayerPrefs.GetString(KEY_LASTDATE, System.DateTime.Now.AddSeconds(-WaitSecForServerReget * 2).ToString()));
-        float passsec = (float)(System.DateTime.Now - d).TotalSeconds;
+        var lastDate = System.DateTime.Parse(PlayerPrefs.GetString(KEY_LASTDATE, System.DateTime.Now.AddSeconds(-WaitSecForServerReget * 2).ToString()));
+        float passsec = (float)(System.DateTime.Now - lastDate).TotalSeconds;
         Debug.Log("SocialSend passsec = " + passsec);
         Debug.Log("SocialSend (passsec >= WaitSecForServerReget) = " + (passsec >= WaitSecForServerReget));
         // Example: with a wait of 3600 and a fetch 1200 seconds ago, passsec is 1200 and the

@@ -13,8 +13,6 @@ public class SoundManager : MonoBehaviour {
 	/// exception, and that entry fails only when it is played.
 	/// </summary>
 	void Awake() {
-		AudioClip ac;
-
 		Dictionary<string, AudioClip> clip_ = new Dictionary<string, AudioClip> ();
 		clip_.Add ("3_ahhahha", Resources.Load("Sound/3_ahhahha", typeof(AudioClip)) as AudioClip);
 		clip_.Add ("3_zon_hoeru", Resources.Load("Sound/3_zon_hoeru", typeof(AudioClip)) as AudioClip);
@@ -124,7 +122,7 @@ public class SoundManager : MonoBehaviour {
 
 		// Reading "sprayer1" back checks the load at startup: a missing file makes ac null, and
 		// ac.name then throws here instead of on the first play.
-		ac = clip ["sprayer1"];
+		AudioClip ac = clip ["sprayer1"];
 		Debug.Log ("ac::::" + ac.name);
 	}
 

@@ -26,9 +26,8 @@ public class guiTextSizeFixer : MonoBehaviour
         {
             Debug.LogError("guiTextSizeFixer Error : No guiText exists.");
         }
-        // fixTo == 0 means HEIGHT. Example: size 0.05 on a 1080 pixel tall screen gives font size
-        // 54.
-        float resSL = fixTo == 0 ? Screen.height : Screen.width;
+        // Example: with HEIGHT, size 0.05 on a 1080 pixel tall screen gives font size 54.
+        float resSL = fixTo == SIZEFIX.HEIGHT ? Screen.height : Screen.width;
         resSL *= size;
         // This runs even after the error log above, so a missing guiText still throws here.
         guiText.fontSize = Mathf.FloorToInt(resSL);

@@ -45,16 +45,16 @@ public class guiTextureSizeFixer : MonoBehaviour
         }
         float left = 0f; float top = 0f;
         float size_x, size_y, ratio, resSL;
-        float ScreenSL = fixTo == 0 ? Screen.height : Screen.width;
-        float TextureSL = fixTo == 0 ? guiTexture.texture.height : guiTexture.texture.width;
+        float ScreenSL = fixTo == SIZEFIX.HEIGHT ? Screen.height : Screen.width;
+        float TextureSL = fixTo == SIZEFIX.HEIGHT ? guiTexture.texture.height : guiTexture.texture.width;
         resSL = ScreenSL * size;
         // Example: with HEIGHT, size 0.2 on a 1080 pixel screen and a 256x128 texture, resSL is
         // 216, ratio 1.6875, giving 432x216.
         ratio = resSL / TextureSL;
-        size_y = fixTo == 0 ? resSL : 0;
-        size_x = fixTo == 0 ? (guiTexture.texture.width * ratio) : resSL;
+        size_y = fixTo == SIZEFIX.HEIGHT ? resSL : 0;
+        size_x = fixTo == SIZEFIX.HEIGHT ? (guiTexture.texture.width * ratio) : resSL;
         // The texture-side length sets the ratio; the other side is scaled by the same ratio.
-        size_y = fixTo == 0 ? size_y : guiTexture.texture.height * ratio;
+        size_y = fixTo == SIZEFIX.HEIGHT ? size_y : guiTexture.texture.height * ratio;
 
         switch (anchorX)
         {
